@@ -1,0 +1,13 @@
+using HandyProcess.Equipment.LabelPrinter;
+
+namespace HandyProcess.Transport
+{
+    /// <summary>
+    /// 队列处理优先级
+    /// </summary>
+    public enum ProcessingPriority
+    {
+        Normal = 0,
+        Realtime = 1
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * A panel whose only change is a 10-point default font.
+ */
+using System.Drawing;
+using DSkin.Controls;
+
+namespace SkinEx.Controls
+{
+    public class PanelEx : DSkinPanel
+    {
+        public PanelEx()
+        {
+            this.Font=new Font("微软雅黑",10f);
+        }
+    }
+}
