@@ -1,9 +1,6 @@
 using FreeSql.DataAnnotations;
 using HandyProcess.Enums;
-using HandyProcess.Equipment;
-using HandyProcess.Equipment.LabelPrinter;
 using HandyToolkit;
-using HandyToolkit.UpdateHelpers;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Design;

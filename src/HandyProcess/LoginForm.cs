@@ -2,7 +2,7 @@
  * Shows a modal login dialog whose controls and handlers are set up in InitializeComponent. The
  * constructor with arguments sets the title and the remember flag, and fills in the user name when
  * remembering. Load colours the header band, and Activated chooses which box gets focus. The login
- * click copies the checkbox into Storage and returns OK only when WorkManager accepts the
+ * click copies the checkbox into Storage and returns OK only when DataManager accepts the
  * credentials.
  */
 using System;
@@ -101,7 +101,7 @@ namespace HandyProcess
             // Storage is read from the checkbox before the check, so it follows the checkbox even
             // when login fails.
             Storage = dSkCheckBoxRemember.Checked;
-            if (!WorkManager.Instance.LoginCheck(dSkTextBoxUserName.Text, dSkTextBoxPassword.Text, out string msg))
+            if (!DataManager.Instance.LoginCheck(dSkTextBoxUserName.Text, dSkTextBoxPassword.Text, out string msg))
             {
                 MessageBoxTips.Show(msg, "消 息", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 dSkTextBoxUserName.Focus();

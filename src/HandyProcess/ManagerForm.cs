@@ -148,13 +148,13 @@ namespace HandyProcess
             switch (queryType)
             {
                 case EMasterDataType.All:
-                    datas = WorkManager.Instance.DbManager.Select<ProductModel>();
+                    datas = DataManager.Instance.DbManager.Select<ProductModel>();
                     break;
                 case EMasterDataType.Id:
-                    datas = WorkManager.Instance.DbManager.Select<ProductModel>(a=>a.Id.Contains(content));
+                    datas = DataManager.Instance.DbManager.Select<ProductModel>(a=>a.Id.Contains(content));
                     break;
                 case EMasterDataType.Name:
-                    datas = WorkManager.Instance.DbManager.Select<ProductModel>(a => a.Name.Contains(content));
+                    datas = DataManager.Instance.DbManager.Select<ProductModel>(a => a.Name.Contains(content));
                     break;
             }
             if (datas != null)
@@ -166,7 +166,7 @@ namespace HandyProcess
             switch (e.TaskName)
             {
                 case "Edit":
-                    ProductModel product = WorkManager.Instance.SelectProduct(e.Data.ToString());
+                    ProductModel product = DataManager.Instance.SelectProduct(e.Data.ToString());
                     if (product != null)
                     {
                         using (ProductModifyForm dialog = new ProductModifyForm(product))
@@ -179,7 +179,7 @@ namespace HandyProcess
                 case "Delete":
                     if (MessageBox.Show("请确认是否删除产品代码为:" + e.Data?.ToString() + "的产品信息？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        WorkManager.Instance.DeleteProduct(e.Data.ToString());
+                        DataManager.Instance.DeleteProduct(e.Data.ToString());
                     }
                     this.DButtonQueryProduct_Click(sender, e);
                     break;
@@ -236,7 +236,7 @@ namespace HandyProcess
             this.dGridListWorkTeam.Columns.Add(new DSkinGridListColumn()
             {
                 Name = "备注",
-                DataPropertyName = "Description",
+                DataPropertyName = "Remarks",
                 Width = 130
             });
             this.dGridListWorkTeam.Columns.Add(new DSkinGridListColumn()
@@ -251,13 +251,13 @@ namespace HandyProcess
             switch (queryType)
             {
                 case EMasterDataType.All:
-                    datas = WorkManager.Instance.DbManager.Select<WorkTeamModel>();
+                    datas = DataManager.Instance.DbManager.Select<WorkTeamModel>();
                     break;
                 case EMasterDataType.Id:
-                    datas = WorkManager.Instance.DbManager.Select<WorkTeamModel>(a => a.Id.Contains(content));
+                    datas = DataManager.Instance.DbManager.Select<WorkTeamModel>(a => a.Id.Contains(content));
                     break;
                 case EMasterDataType.Name:
-                    datas = WorkManager.Instance.DbManager.Select<WorkTeamModel>(a => a.Name.Contains(content));
+                    datas = DataManager.Instance.DbManager.Select<WorkTeamModel>(a => a.Name.Contains(content));
                     break;
             }
             if (datas != null)
@@ -269,7 +269,7 @@ namespace HandyProcess
             switch (e.TaskName)
             {
                 case "Edit":
-                    WorkTeamModel team = WorkManager.Instance.SelectWorkTeam(e.Data.ToString());
+                    WorkTeamModel team = DataManager.Instance.SelectWorkTeam(e.Data.ToString());
                     if (team != null)
                     {
                         using (TeamModifyForm dialog = new TeamModifyForm(team))
@@ -282,7 +282,7 @@ namespace HandyProcess
                 case "Delete":
                     if (MessageBox.Show("请确认是否删除代码为:" + e.Data?.ToString() + "的班组信息？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        WorkManager.Instance.DeleteWorkTeam(e.Data.ToString());
+                        DataManager.Instance.DeleteWorkTeam(e.Data.ToString());
                     }
                     this.DButtonQueryWorkTeam_Click(sender, e);
                     break;
@@ -334,11 +334,11 @@ namespace HandyProcess
             List<WorkUserModel> datas = null;
             if (content == "")
             {
-                datas = WorkManager.Instance.DbManager.Select<WorkUserModel>();
+                datas = DataManager.Instance.DbManager.Select<WorkUserModel>();
             }
             else
             {
-                datas = WorkManager.Instance.DbManager.Select<WorkUserModel>(a => a.Username.Contains(content));
+                datas = DataManager.Instance.DbManager.Select<WorkUserModel>(a => a.Username.Contains(content));
             }
             if (datas != null)
             {
@@ -361,7 +361,7 @@ namespace HandyProcess
             switch (e.TaskName)
             {
                 case "Edit":
-                    WorkUserModel user = WorkManager.Instance.SelectWorkUser(e.Data.ToString());
+                    WorkUserModel user = DataManager.Instance.SelectWorkUser(e.Data.ToString());
                     if (user != null)
                     {
                         using (UserModifyForm dialog = new UserModifyForm(user))
@@ -374,7 +374,7 @@ namespace HandyProcess
                 case "Delete":
                     if (MessageBox.Show("请确认是否删除用户名为:" + e.Data?.ToString() + "的用户信息？", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        WorkManager.Instance.DeleteWorkUser(e.Data.ToString());
+                        DataManager.Instance.DeleteWorkUser(e.Data.ToString());
                     }
                     this.DButtonQueryUser_Click(sender, e);
                     break;

@@ -303,6 +303,7 @@ namespace HandyProcess
                 else
                 {
                     dataArrayList.Add(data);
+                    index = dataArrayList.Count - 1;
                 }
                 return index;
 

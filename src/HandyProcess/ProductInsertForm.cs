@@ -48,7 +48,7 @@ namespace HandyProcess
                 Description = dTextBoxDescription.Text
             };
 
-            ProductModel productModelR = WorkManager.Instance.SelectProduct(productModel.Id);
+            ProductModel productModelR = DataManager.Instance.SelectProduct(productModel.Id);
 
             if (productModelR != null && productModelR.Id != null)
             {
@@ -56,7 +56,7 @@ namespace HandyProcess
                 return;
             }
 
-            if (WorkManager.Instance.Insert(productModel))
+            if (DataManager.Instance.Insert(productModel))
             {
                 MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

@@ -57,7 +57,7 @@ namespace HandyProcess
                 return;
             }
 
-            var model = WorkManager.Instance.SelectProduct(this.dTextBoxId.Text);
+            var model = DataManager.Instance.SelectProduct(this.dTextBoxId.Text);
             if (model != null && model.Id != null)
             {
                 model.Id = this.dTextBoxId.Text;
@@ -71,7 +71,7 @@ namespace HandyProcess
                 MessageBoxTips.Show("代码:" + this.dTextBoxId.Text + "的产品信息不存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
                 return;
             }
-            var result = WorkManager.Instance.Update(model);
+            var result = DataManager.Instance.Update(model);
             if (result)
             {
                 MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);

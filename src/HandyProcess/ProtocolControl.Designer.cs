@@ -766,7 +766,7 @@ namespace HandyProcess
             this.dComboBoxType.AutoDrawSelecedItem = true;
             this.dComboBoxType.ButtonBorderWidth = 1;
             this.dComboBoxType.DialogResult = System.Windows.Forms.DialogResult.None;
-            this.dComboBoxType.DisplayMember = null;
+            this.dComboBoxType.DisplayMember = "Value";
             this.dComboBoxType.Font = new System.Drawing.Font("宋体", 15F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.dComboBoxType.HoverColor = System.Drawing.Color.Empty;
             this.dComboBoxType.HoverImage = null;
@@ -807,7 +807,7 @@ namespace HandyProcess
             this.dComboBoxType.ToolStripDropDown.ResizeGridSize = new System.Drawing.Size(16, 16);
             this.dComboBoxType.ToolStripDropDown.Size = new System.Drawing.Size(18, 18);
             this.dComboBoxType.ToolStripDropDown.WhereIsResizeGrid = DSkin.ResizeGridLocation.BottomRight;
-            this.dComboBoxType.ValueMember = null;
+            this.dComboBoxType.ValueMember = "Key";
             this.dComboBoxType.SelectedIndexChanged += new System.EventHandler(this.DComboBoxType_SelectedIndexChanged);
             // 
             // dSkinLabel1

@@ -18,6 +18,11 @@ namespace HandyProcess
         private string printerPath;
         private string printerType;
 
+        public ProtocolControl()
+        {
+            InitializeComponent();
+        }
+
         public ProtocolControl(System.ComponentModel.IContainer container) : this()
         {
             container.Add(this);

@@ -55,7 +55,7 @@ namespace HandyProcess
                 Remarks = this.dTextBoxRemarks.Text
             };
 
-            WorkTeamModel tempModel = WorkManager.Instance.SelectWorkTeam(model.Id);
+            WorkTeamModel tempModel = DataManager.Instance.SelectWorkTeam(model.Id);
             if (tempModel != null && tempModel.Id != null)
             {
                 MessageBoxTips.Show("代码:" + tempModel.Id + "的班组信息已经存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -63,7 +63,7 @@ namespace HandyProcess
             }
 
             // 只有数据中没有该班组，才能添加
-            if (WorkManager.Instance.Insert(model))
+            if (DataManager.Instance.Insert(model))
             {
                 MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

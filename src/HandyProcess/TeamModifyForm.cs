@@ -60,7 +60,7 @@ namespace HandyProcess
 				return;
 			}			
 
-			WorkTeamModel info = WorkManager.Instance.SelectWorkTeam(this.dTextBoxId.Text);
+			WorkTeamModel info = DataManager.Instance.SelectWorkTeam(this.dTextBoxId.Text);
 
 			if (info != null && info.Id != null)
 			{
@@ -77,7 +77,7 @@ namespace HandyProcess
 				return;
 			}
 
-			if (WorkManager.Instance.Update(info))
+			if (DataManager.Instance.Update(info))
 			{
 				MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
 			}

@@ -341,16 +341,16 @@ namespace HandyProcess
                 MessageBoxTips.Show("请正确填写用户信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
                 return;
             }
-            var tempPSalt = WorkManager.Instance.GetPasswordSalt();
+            var tempPSalt = DataManager.Instance.GetPasswordSalt();
             WorkUserModel workUser = new WorkUserModel()
             {
                 Username = dTextBoxUsername.Text,
-                Password = WorkManager.Instance.GenEncodingPassword(dTextBoxPassword.Text, tempPSalt),
+                Password = DataManager.Instance.GenEncodingPassword(dTextBoxPassword.Text, tempPSalt),
                 Authority = dComboBoxAuthority.SelectedIndex,
                 Status = dCheckBoxStatus.Checked,
                 Salt = tempPSalt
             };
-            var workUserTemp = WorkManager.Instance.SelectWorkUser(workUser.Username);
+            var workUserTemp = DataManager.Instance.SelectWorkUser(workUser.Username);
             if (workUserTemp != null && workUserTemp.Username != null)
             {
                 MessageBoxTips.Show("用户名:" + workUserTemp.Username + "的用户信息已经存在！", "消 息", MessageBoxButtons.OK,
@@ -358,7 +358,7 @@ namespace HandyProcess
                 return;
             }
 
-            var resultFlag = WorkManager.Instance.Insert(workUser);
+            var resultFlag = DataManager.Instance.Insert(workUser);
             if (resultFlag)
             {
                 MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);

@@ -42,17 +42,17 @@ namespace HandyProcess
                 return;
             }
 
-            WorkUserModel todo = WorkManager.Instance.SelectWorkUser(dTextBoxUsername.Text);
+            WorkUserModel todo = DataManager.Instance.SelectWorkUser(dTextBoxUsername.Text);
             if (todo != null && todo.Username != null)
             {
-                if (todo.Password != WorkManager.Instance.GenEncodingPassword(dTextBoxOldPassword.Text, todo.Salt))
+                if (todo.Password != DataManager.Instance.GenEncodingPassword(dTextBoxOldPassword.Text, todo.Salt))
                 {
                     MessageBoxTips.Show("用户旧密码不正确！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
 
                 todo.Username = dTextBoxUsername.Text;
-                todo.Password = WorkManager.Instance.GenEncodingPassword(dTextBoxNewPassword.Text, todo.Salt);
+                todo.Password = DataManager.Instance.GenEncodingPassword(dTextBoxNewPassword.Text, todo.Salt);
                 todo.Authority = dComboBoxAuthority.SelectedIndex;
                 todo.Status = dCheckBoxStatus.Checked;
             }
@@ -62,9 +62,9 @@ namespace HandyProcess
                 return;
             }
 
-            WorkManager.Instance.SelectWorkUser(todo.Username);
+            DataManager.Instance.SelectWorkUser(todo.Username);
 
-            if (WorkManager.Instance.Update(todo))
+            if (DataManager.Instance.Update(todo))
             {
                 MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

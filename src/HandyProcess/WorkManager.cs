@@ -1,6 +1,5 @@
 using HandyModule;
 using HandyModule.Databases;
-using HandyModule.Identity;
 using HandyProcess.Enums;
 using System;
 using System.Linq;

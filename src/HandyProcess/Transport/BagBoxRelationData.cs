@@ -1,4 +1,3 @@
-using HandyToolkit.Extensions;
 
 namespace HandyProcess.Transport
 {

@@ -1,4 +1,3 @@
-using HandyProcess.Equipment.LabelPrinter;
 
 namespace HandyProcess.Transport
 {

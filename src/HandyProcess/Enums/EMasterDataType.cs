@@ -5,7 +5,7 @@ namespace HandyProcess.Enums
     /// <summary>
     /// 查询产品方式
     /// </summary>
-    public enum ESearchProductType
+    public enum EMasterDataType
     {
         [Description("全部")]
         All,
