@@ -615,7 +615,7 @@ namespace HandyProcess
                     lock (TempArrayList)
                     {
                         TempArrayList.Add(strTemp);
-                        if (TempArrayList.Count >= LinRecords)
+                        if (TempArrayList.Count > LinRecords)
                         {
                             TempArrayList.RemoveAt(0);
                         }
