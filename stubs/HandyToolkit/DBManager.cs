@@ -42,7 +42,7 @@ namespace HandyToolkit
 
         public List<T> Select<T>(Expression<Func<T, bool>> predicate) where T : class
         {
-            return Find(predicate.Compile());
+            return Find(Like.Compile(predicate));
         }
 
         public int Insert<T>(T entity) where T : class
@@ -78,7 +78,7 @@ namespace HandyToolkit
 
         public int Delete<T>(Expression<Func<T, bool>> predicate) where T : class
         {
-            var match = predicate.Compile();
+            var match = Like.Compile(predicate);
             return Run<T, int>((conn, map) =>
             {
                 var rowIds = Read<T>(conn, map, "").Where(r => Matches(match, r.Item)).Select(r => new object[] { r.RowId }).ToList();
@@ -255,6 +255,38 @@ namespace HandyToolkit
             }
         }
 
+        /// <summary> 条件中的 string.Contains 如 SQLite 的 LIKE '%…%'，不分 ASCII 字母大小写 </summary>
+        private class Like : ExpressionVisitor
+        {
+            private static readonly MethodInfo contains = typeof(string).GetMethod("Contains", new[] { typeof(string) });
+
+            public static Func<T, bool> Compile<T>(Expression<Func<T, bool>> predicate)
+            {
+                return ((Expression<Func<T, bool>>)new Like().Visit(predicate)).Compile();
+            }
+
+            protected override Expression VisitMethodCall(MethodCallExpression node)
+            {
+                return node.Method == contains
+                    ? Expression.Call(typeof(Like).GetMethod(nameof(Contains), BindingFlags.Static | BindingFlags.NonPublic), Visit(node.Object), Visit(node.Arguments[0]))
+                    : base.VisitMethodCall(node);
+            }
+
+            private static bool Contains(string text, string part)
+            {
+                return Lower(text).Contains(Lower(part));
+            }
+
+            // 空值抛出 NullReferenceException，按不匹配处理
+            private static string Lower(string text)
+            {
+                char[] chars = text.ToCharArray();
+                for (int i = 0; i < chars.Length; i++)
+                    chars[i] = chars[i] >= 'A' && chars[i] <= 'Z' ? (char)(chars[i] + 32) : chars[i];
+                return new string(chars);
+            }
+        }
+
         /// <summary> Instance 的实现：Select&lt;T&gt;().Where(...).ToOne() </summary>
         private class Query : IFreeSql
         {
@@ -284,7 +316,7 @@ namespace HandyToolkit
             public ISelect<T> Where(Expression<Func<T, bool>> exp)
             {
                 var previous = match;
-                var next = exp.Compile();
+                var next = Like.Compile(exp);
                 match = x => previous(x) && next(x);
                 return this;
             }
