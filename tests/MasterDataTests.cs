@@ -16,42 +16,6 @@ namespace HandyProcess.Tests
     {
         private static ManagerForm Manager() => Program.CreateManagerForm(EMasterUserType.Administrator);
 
-        /// <summary>
-        /// Like Ui.Dialogs, but answers each form after the timer's tick has returned (Mono gives no tick while one runs,
-        /// so a message opened by the answer's 保存 would never close), also takes the ManagerForm that Program runs, and
-        /// reads the text of a plain MessageBox, which Mono draws instead of holding in a control.
-        /// </summary>
-        private static List<string> Dialogs(Action action, DialogResult result = DialogResult.OK, Action<Form> answer = null)
-        {
-            var seen = new List<string>();
-            var handled = new HashSet<Form>();
-            var timer = new Timer { Interval = 30 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (!(form.Modal || form is ManagerForm) || !form.Visible || handled.Contains(form))
-                        continue;
-                    handled.Add(form);
-                    var drawn = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form);
-                    seen.Add(form.Text + "|" + string.Join("|", Ui.Texts(form)) + drawn);
-                    form.BeginInvoke(new Action(() =>
-                    {
-                        answer?.Invoke(form);
-                        if (!form.IsDisposed && form.Visible)
-                        {
-                            form.DialogResult = result;
-                            form.Close();
-                        }
-                    }));
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return seen;
-        }
-
         /// <summary> The grid's rows as their cells show them, joined by '|'. </summary>
         private static List<string> Rows(ManagerForm form, string grid) =>
             Ui.Field<DSkinGridList>(form, grid).Rows
@@ -63,7 +27,7 @@ namespace HandyProcess.Tests
         {
             var template = Ui.Field<List<DSkinGridListCellTemplate>>(Ui.Field<DSkinGridList>(form, grid).Rows[row], "Templates")
                 .OfType<GridListEditDelete>().Single();
-            return Dialogs(() => Ui.Call(template, handler, template, null), result, answer);
+            return Ui.Dialogs(() => Ui.Call(template, handler, template, null), result, answer);
         }
 
         /// <summary> An answer that fills a dialog's text boxes (name, text, name, text...) and clicks its 保存. </summary>
@@ -99,7 +63,7 @@ namespace HandyProcess.Tests
 
         /// <summary> Starts the program as HandyProcess.exe does, logging in as the user; the ManagerForm goes to answer, then closes. </summary>
         private static List<string> Start(string user, string password, Action<Form> answer = null) =>
-            Dialogs(() => typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null), answer: form =>
+            Ui.Dialogs(() => typeof(Program).GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null), answer: form =>
             {
                 if (form is LoginForm)
                 {
@@ -118,7 +82,7 @@ namespace HandyProcess.Tests
             {
                 foreach (var p in new[] { new[] { "P001", "精盐", "500g", "10:1", "细" }, new[] { "Q002", "白糖", "1kg", "5:1", "" } })
                 {
-                    var seen = Dialogs(() => Ui.Click(form, "DButtonProduct_Click"), answer: Fill(
+                    var seen = Ui.Dialogs(() => Ui.Click(form, "DButtonProduct_Click"), answer: Fill(
                         "dTextBoxId", p[0], "dTextBoxName", p[1], "dTextBoxPackageSize", p[2], "dTextBoxRelationPackages", p[3], "dTextBoxDescription", p[4]));
                     Assert.Contains(seen, s => s.Contains("添加成功！"));
                 }
@@ -149,7 +113,7 @@ namespace HandyProcess.Tests
             {
                 foreach (var t in new[] { new[] { "T01", "早班", "李,王", "8h", "白天" }, new[] { "T02", "夜班", "赵", "4h", "" } })
                 {
-                    var seen = Dialogs(() => Ui.Click(form, "DSkinWorkTeam_Click"), answer: Fill(
+                    var seen = Ui.Dialogs(() => Ui.Click(form, "DSkinWorkTeam_Click"), answer: Fill(
                         "dTextBoxId", t[0], "dTextBoxName", t[1], "dTextBoxMember", t[2], "dTextBoxDuration", t[3], "dTextBoxRemarks", t[4]));
                     Assert.Contains(seen, s => s.Contains("添加成功！"));
                 }
@@ -174,8 +138,8 @@ namespace HandyProcess.Tests
         {
             using (var form = Manager())
             {
-                Assert.Contains(Dialogs(() => Ui.Click(form, "DButtonUser_Click"), answer: User("op1", "pw1", 2, true)), s => s.Contains("添加成功！"));
-                Assert.Contains(Dialogs(() => Ui.Click(form, "DButtonUser_Click"), answer: User("op2", "pw2", 1, false)), s => s.Contains("添加成功！"));
+                Assert.Contains(Ui.Dialogs(() => Ui.Click(form, "DButtonUser_Click"), answer: User("op1", "pw1", 2, true)), s => s.Contains("添加成功！"));
+                Assert.Contains(Ui.Dialogs(() => Ui.Click(form, "DButtonUser_Click"), answer: User("op2", "pw2", 1, false)), s => s.Contains("添加成功！"));
                 Assert.Equal(new[] { "admin|启用|超级管理员", "op1|启用|班组长", "op2|禁用|操作员" }, Rows(form, "dGridListUser"));
                 var stored = DataManager.Instance.SelectWorkUser("op1");
                 Assert.False(string.IsNullOrEmpty(stored.Salt));
@@ -241,7 +205,7 @@ namespace HandyProcess.Tests
             using (var form = Manager())
             {
                 Ui.Field<DSkinComboBox>(form, "dComboBoxQuery" + page).SelectedIndex = -1;
-                var seen = Dialogs(() => Search(form, page, -1, "x"));
+                var seen = Ui.Dialogs(() => Search(form, page, -1, "x"));
                 Assert.Contains("请选择查询类型！", Assert.Single(seen));
             }
         }

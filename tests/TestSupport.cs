@@ -3,12 +3,23 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using HandyProcess;
 using HandyToolkit;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
 
 namespace HandyProcess.Tests
 {
@@ -16,9 +27,10 @@ namespace HandyProcess.Tests
     internal static class Ui
     {
         /// <summary>
-        /// Runs the action; each modal form that opens meanwhile is handed to <paramref name="answer"/>
-        /// (which may fill it in and click), or else closed with <paramref name="result"/>.
-        /// Returns the texts each dialog showed.
+        /// Runs the action; each modal form that opens meanwhile (and the ManagerForm that Program runs) is handed to
+        /// <paramref name="answer"/> (which may fill it in and click), or else closed with <paramref name="result"/>.
+        /// Answers run after the timer's tick has returned: Mono gives no tick while one runs, so a message opened by
+        /// an answer would never close. Returns the texts each form showed, with the text Mono's plain MessageBox draws.
         /// </summary>
         public static List<string> Dialogs(Action action, DialogResult result = DialogResult.OK, Action<Form> answer = null)
         {
@@ -29,17 +41,20 @@ namespace HandyProcess.Tests
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!form.Modal || !form.Visible || handled.Contains(form))
+                    if (!(form.Modal || form is ManagerForm) || !form.Visible || handled.Contains(form))
                         continue;
                     handled.Add(form);
-                    seen.Add(form.Text + "|" + string.Join("|", Texts(form)));
-                    if (answer != null)
-                        answer(form);
-                    if (!form.IsDisposed && form.Visible)
+                    var drawn = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form);
+                    seen.Add(form.Text + "|" + string.Join("|", Texts(form)) + drawn);
+                    form.BeginInvoke(new Action(() =>
                     {
-                        form.DialogResult = result;
-                        form.Close();
-                    }
+                        answer?.Invoke(form);
+                        if (!form.IsDisposed && form.Visible)
+                        {
+                            form.DialogResult = result;
+                            form.Close();
+                        }
+                    }));
                 }
             };
             timer.Start();
@@ -71,14 +86,89 @@ namespace HandyProcess.Tests
     }
 
     /// <summary> Gives each test a fresh WorkData.db beside the program, as a first start would. </summary>
-    public abstract class FreshDatabase : IDisposable
+    public abstract class FreshDatabase : OpenForms
     {
         protected FreshDatabase()
         {
             DataManager.Instance = null;
             File.Delete(FileHelpers.GetAbsolutePath("WorkData.db"));
         }
+    }
 
+    /// <summary>
+    /// Gives the whole test process a silent sound device before any test runs: each message box plays a system
+    /// sound, and without a sound card Mono's player keeps a processor core busy for each one, slowing every later test.
+    /// </summary>
+    internal static class SilentSound
+    {
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Install()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "HandyProcess.Tests.alsa.conf");
+            File.WriteAllText(path, "pcm.!default { type null }\n");
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", path);
+        }
+    }
+
+    /// <summary> Input as WinForms delivers it, for the tests of the screens and controls. </summary>
+    internal static class Input
+    {
+        /// <summary> Calls a control's protected On… method, chosen by the type of its argument. </summary>
+        public static void Raise(Control control, string method, EventArgs e) =>
+            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
+                .Invoke(control, new object[] { e });
+
+        /// <summary> A left click at a point of the control: move, down, up, click. </summary>
+        public static void Click(Control control, Point p)
+        {
+            var e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+            foreach (string method in new[] { "OnMouseMove", "OnMouseDown", "OnMouseUp", "OnMouseClick" })
+                Raise(control, method, e);
+        }
+
+        /// <summary> Lets the message loop run until the condition holds or the time is up. </summary>
+        public static bool Pump(Func<bool> done, int milliseconds = 5000)
+        {
+            var until = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!done() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return done();
+        }
+
+        /// <summary> Runs show; the first modal form it opens is handed to act once, and nothing else closes it. </summary>
+        public static T Answer<T>(Func<T> show, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 30 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                if (form == null)
+                    return;
+                timer.Stop();
+                form.BeginInvoke(new Action(() => act(form)));
+            };
+            timer.Start();
+            try { return show(); }
+            finally { timer.Dispose(); }
+        }
+
+        /// <summary> A shown host form, as a caller supplies. </summary>
+        public static Form Host(params Control[] controls)
+        {
+            var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(20, 20), Size = new Size(900, 700) };
+            form.Controls.AddRange(controls);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+    }
+
+    /// <summary> Closes what a test left open. </summary>
+    public abstract class OpenForms : IDisposable
+    {
         public void Dispose()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())

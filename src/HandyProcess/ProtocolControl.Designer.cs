@@ -29,6 +29,7 @@ namespace HandyProcess
             loaded = false;
             device = args;
             this.dComboBoxType.SelectedValue = device.Type;
+            RefereshUI(device.Type);
             this.dComboBoxComPort.SelectedValue = "COM" + device.ComPort;
             this.dComboBoxBaudrate.SelectedValue = device.Baudrate.ToString();
             this.dTextBoxIPAddress.Text = device.IPAdress;
@@ -43,7 +44,6 @@ namespace HandyProcess
                 this.dComboBoxPrinterMode.SelectedValue = device.PrinterMode;
             }
 
-            RefereshUI(device.Type);
             loaded = true;
         }
         public ConnectArgs SaveData()

@@ -316,7 +316,7 @@ namespace HandyProcess
             this.NormalBox.Radius = 3;
             this.NormalBox.ToolTip = "还原";
             this.ShowInTaskbar = false;
-            this.Text = "增加班组";
+            this.Text = "修改用户";
             this.Load += new System.EventHandler(this.TeamInsertForm_Load);
             this.dPanelForm.ResumeLayout(false);
             this.dPanelForm.PerformLayout();

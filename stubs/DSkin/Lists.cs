@@ -350,6 +350,9 @@ namespace DSkin.Controls
         {
         }
 
+        // The editable cell last clicked: it takes the keys typed into the grid.
+        internal EditableTemplate Editing;
+
         internal void RaiseAcceptTask(string task, object data)
         {
             AcceptTask?.Invoke(this, new AcceptTaskEventArgs(task, data));
@@ -442,6 +445,7 @@ namespace DSkin.Controls
             {
                 foreach (DSkinGridListCellTemplate t in Rows[r].Templates)
                 {
+                    t.Size = t is EditableTemplate ? new Size(Columns[t.Column].Width, rowHeight) : t.Size;
                     t.Location = new Point(ColumnLeft(t.Column) - hOffset, r * rowHeight + (rowHeight - t.Height) / 2 - vOffset);
                 }
             }
@@ -546,8 +550,15 @@ namespace DSkin.Controls
                 Focus();
                 int r = (e.Y + grid.vOffset) / grid.rowHeight;
                 grid.SelectedItem = r < grid.Rows.Count ? grid.Rows[r] : null;
+                grid.Editing = null;
                 Invalidate();
                 base.OnMouseDown(e);
+            }
+
+            protected override void OnKeyPress(KeyPressEventArgs e)
+            {
+                base.OnKeyPress(e);
+                grid.Editing?.TypeKey(e);
             }
         }
     }
@@ -566,9 +577,37 @@ namespace DSkin.Controls
         }
     }
 
-    // A cell template that shows its cell's text (the stand-in does not edit it in place).
+    // A cell template that fills its cell and shows its text. Once clicked, the keys typed into the grid edit the
+    // text (backspace deletes the last character); a key that OnKeyPress marks handled is left out.
     public class EditableTemplate : DSkinGridListCellTemplate
     {
+        internal void TypeKey(KeyPressEventArgs e)
+        {
+            OnKeyPress(e);
+        }
+
+        internal override void ElementClicked()
+        {
+            if (Grid != null)
+            {
+                Grid.Editing = this;
+            }
+        }
+
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            base.OnKeyPress(e);
+            if (e.Handled || DSkinGridListCell == null || (char.IsControl(e.KeyChar) && e.KeyChar != '\b'))
+            {
+                return;
+            }
+            string text = DSkinGridListCell.Text;
+            text = e.KeyChar == '\b' ? text.Substring(0, Math.Max(0, text.Length - 1)) : text + e.KeyChar;
+            DSkinGridListCell.Text = text;
+            DSkinGridListCell.Value = text;
+            Repaint();
+        }
+
         internal override void PaintContent(Graphics g)
         {
             SkinPaint.Text(g, DSkinGridListCell?.Text, Font, ForeColor, new RectangleF(4, 0, Width - 8, Height),
