@@ -417,31 +417,10 @@ namespace DSkin.DirectUI
 
         internal override void PaintContent(Graphics g)
         {
-            Color fill = BaseColor;
-            if (Pressed && fill.A == 255)
-            {
-                fill = PressColor.IsEmpty ? ControlPaint.Dark(fill, 0.05f) : PressColor;
-            }
-            else if (Hovered && fill.A == 255)
-            {
-                fill = HoverColor.IsEmpty ? ControlPaint.Light(fill, 0.3f) : HoverColor;
-            }
-            var rect = new Rectangle(0, 0, Width - 1, Height - 1);
-            SkinPaint.Button(g, rect, ButtonStyle == ButtonStyles.Flat ? 0 : Radius, fill,
-                ShowButtonBorder ? ButtonBorderColor : Color.Transparent, 1);
-            if (BackgroundRender.RenderBorders)
-            {
-                SkinPaint.Button(g, rect, BackgroundRender.Radius, Color.Transparent, BackgroundRender.BorderColor,
-                    BackgroundRender.BorderWidth);
-            }
-            float left = 0;
-            if (Image != null)
-            {
-                left = string.IsNullOrEmpty(Text) ? (Width - Image.Width) / 2 : 4;
-                g.DrawImage(Image, left, (Height - Image.Height) / 2, Image.Width, Image.Height);
-                left += Image.Width + 2;
-            }
-            SkinPaint.Text(g, Text, Font, ForeColor, new RectangleF(left, 0, Width - left, Height), TextAlign, TextRenderMode, false);
+            SkinPaint.ButtonFace(g, Size, ButtonStyle == ButtonStyles.Flat ? 0 : Radius,
+                SkinPaint.StateFill(BaseColor, Pressed, Hovered, PressColor, HoverColor),
+                ShowButtonBorder ? ButtonBorderColor : Color.Transparent, 1, BackgroundRender, Image, 0, Text, Font, ForeColor,
+                TextAlign, TextRenderMode);
         }
     }
 
