@@ -149,7 +149,7 @@ namespace HandyProcess.Tests
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task LoadingReturnsTheResultOfTheFunction()
+        public void LoadingReturnsTheResultOfTheFunction()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form host = Input.Host();
@@ -157,12 +157,12 @@ namespace HandyProcess.Tests
             var task = LoadingForm.ShowDialog(() => 6 * 7, "计算", host);
 
             Assert.True(Input.Pump(() => task.IsCompleted));
-            Assert.Equal(42, await task);
+            Assert.Equal(42, task.Result);
             Assert.Empty(Application.OpenForms.OfType<LoadingForm>());
         }
 
         [Fact]
-        public async System.Threading.Tasks.Task LoadingShowsTheMessageOfAThrowAndReturnsTheDefault()
+        public void LoadingShowsTheMessageOfAThrowAndReturnsTheDefault()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Form host = Input.Host();
@@ -178,7 +178,8 @@ namespace HandyProcess.Tests
                 + string.Join("|", Ui.Texts(form)));
 
             Assert.Contains("读取失败", message);
-            Assert.Equal(0, await task);
+            Assert.True(task.IsCompleted);
+            Assert.Equal(0, task.Result);
             Assert.Empty(Application.OpenForms.OfType<LoadingForm>());
         }
 

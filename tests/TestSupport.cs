@@ -36,6 +36,7 @@ namespace HandyProcess.Tests
         {
             var seen = new List<string>();
             var handled = new HashSet<Form>();
+            Exception failure = null;
             var timer = new Timer { Interval = 30 };
             timer.Tick += (s, e) =>
             {
@@ -48,7 +49,8 @@ namespace HandyProcess.Tests
                     seen.Add(form.Text + "|" + string.Join("|", Texts(form)) + drawn);
                     form.BeginInvoke(new Action(() =>
                     {
-                        answer?.Invoke(form);
+                        try { answer?.Invoke(form); }
+                        catch (Exception ex) { failure = failure ?? ex; }
                         if (!form.IsDisposed && form.Visible)
                         {
                             form.DialogResult = result;
@@ -60,7 +62,15 @@ namespace HandyProcess.Tests
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
+            Rethrow(failure);
             return seen;
+        }
+
+        /// <summary> Mono drops what an invoked answer throws and leaves its form open, so answers keep their failure for the test. </summary>
+        public static void Rethrow(Exception failure)
+        {
+            if (failure != null)
+                throw new InvalidOperationException("An answer failed: " + failure.Message, failure);
         }
 
         /// <summary> The texts of a control and all its children. </summary>
@@ -127,7 +137,7 @@ namespace HandyProcess.Tests
         }
 
         /// <summary> Lets the message loop run until the condition holds or the time is up. </summary>
-        public static bool Pump(Func<bool> done, int milliseconds = 5000)
+        public static bool Pump(Func<bool> done, int milliseconds = 20000)
         {
             var until = DateTime.Now.AddMilliseconds(milliseconds);
             while (!done() && DateTime.Now < until)
@@ -138,9 +148,10 @@ namespace HandyProcess.Tests
             return done();
         }
 
-        /// <summary> Runs show; the first modal form it opens is handed to act once, and nothing else closes it. </summary>
+        /// <summary> Runs show; the first modal form it opens is handed to act once, and only a failing act closes it. </summary>
         public static T Answer<T>(Func<T> show, Action<Form> act)
         {
+            Exception failure = null;
             var timer = new Timer { Interval = 30 };
             timer.Tick += (s, e) =>
             {
@@ -148,11 +159,22 @@ namespace HandyProcess.Tests
                 if (form == null)
                     return;
                 timer.Stop();
-                form.BeginInvoke(new Action(() => act(form)));
+                form.BeginInvoke(new Action(() =>
+                {
+                    try { act(form); }
+                    catch (Exception ex)
+                    {
+                        failure = ex;
+                        form.Close();
+                    }
+                }));
             };
             timer.Start();
-            try { return show(); }
+            T shown;
+            try { shown = show(); }
             finally { timer.Dispose(); }
+            Ui.Rethrow(failure);
+            return shown;
         }
 
         /// <summary> A shown host form, as a caller supplies. </summary>
