@@ -105,15 +105,12 @@ namespace DSkin.Controls
             }
             ScrollBar bar = vertical ? (ScrollBar)vbar : hbar;
             (vertical ? (ScrollBar)hbar : vbar).Visible = false;
-            bar.Visible = extent > (vertical ? view.Height : view.Width) && view.Height > 0;
             int viewport = vertical ? view.Height : view.Width;
+            bar.Visible = extent > viewport && view.Height > 0;
             int max = Math.Max(0, extent - viewport);
             offset = seekValue ? (int)Math.Round(max * Math.Max(0, Math.Min(1, value))) : Math.Max(0, Math.Min(max, offset));
             seekValue = false;
-            bar.LargeChange = Math.Max(1, viewport);
-            bar.SmallChange = 20;
-            bar.Maximum = Math.Max(0, extent - 1);
-            bar.Value = Math.Min(offset, bar.Maximum);
+            ScrollBars.Set(bar, extent, viewport, offset, 20);
             int pos = -offset;
             foreach (DuiBaseControl item in Items.List.FindAll(i => i.Visible))
             {
@@ -163,6 +160,18 @@ namespace DSkin.Controls
                 Focus();
                 base.OnMouseDown(e);
             }
+        }
+    }
+
+    internal static class ScrollBars
+    {
+        // Sets a bar for content of the given extent shown through the viewport, scrolled to offset.
+        public static void Set(ScrollBar bar, int extent, int viewport, int offset, int smallChange)
+        {
+            bar.LargeChange = Math.Max(1, viewport);
+            bar.SmallChange = smallChange;
+            bar.Maximum = Math.Max(0, extent - 1);
+            bar.Value = Math.Min(offset, bar.Maximum);
         }
     }
 
@@ -439,8 +448,8 @@ namespace DSkin.Controls
             vbar.Visible = height > view.Height && view.Height > 0;
             vOffset = Math.Max(0, Math.Min(height - view.Height, vOffset));
             hOffset = Math.Max(0, Math.Min(width - view.Width, hOffset));
-            SetBar(vbar, height, view.Height, vOffset);
-            SetBar(hbar, width, view.Width, hOffset);
+            ScrollBars.Set(vbar, height, view.Height, vOffset, rowHeight);
+            ScrollBars.Set(hbar, width, view.Width, hOffset, rowHeight);
             for (int r = 0; r < Rows.Count; r++)
             {
                 foreach (DSkinGridListCellTemplate t in Rows[r].Templates)
@@ -452,14 +461,6 @@ namespace DSkin.Controls
             header.Invalidate();
             view.Invalidate();
             layingOut = false;
-        }
-
-        private void SetBar(ScrollBar bar, int extent, int viewport, int offset)
-        {
-            bar.LargeChange = Math.Max(1, viewport);
-            bar.SmallChange = rowHeight;
-            bar.Maximum = Math.Max(0, extent - 1);
-            bar.Value = Math.Min(offset, bar.Maximum);
         }
 
         protected override void OnPaint(PaintEventArgs e)
