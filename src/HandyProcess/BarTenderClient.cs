@@ -94,7 +94,7 @@ namespace HandyProcess
         {
             try
             {
-                btApp.Quit(BtSaveOptions.btSaveChanges);//退出应用
+                btApp.Quit(BtSaveOptions.btDoNotSaveChanges);//退出应用
                 status = false;
             }
             catch (Exception e)

@@ -204,7 +204,7 @@ namespace HandyProcess
                     ImageSaveList.Param imgParam = new ImageSaveList.Param()
                     {
                         ImageData = (System.Drawing.Image)e.Source.Clone(),
-                        FileName = string.Format("CAM#1-{0:yyyyMMddHHmmssfff)}.jpg", DateTime.Now),
+                        FileName = string.Format("CAM#1-{0:yyyyMMddHHmmssfff}.jpg", DateTime.Now),
                         SaveFormat = ImageFormat.Jpeg
                     };
                     DebugHelper.WriteLine($"解码失败,保存失败图片:{imgParam.FileName}");
@@ -350,12 +350,22 @@ namespace HandyProcess
                 if (failedPicture.Count() > 0)
                 {
                     var param = failedPicture.Get_Param(0);
-                    if (!Directory.Exists(FailedPictureFolder))
-                        Directory.CreateDirectory(FailedPictureFolder);
+                    try
+                    {
+                        if (!Directory.Exists(FailedPictureFolder))
+                            Directory.CreateDirectory(FailedPictureFolder);
 
-                    param.ImageData.Save(Path.Combine(FailedPictureFolder, param.FileName), param.SaveFormat);
-                    param.ImageData.Dispose();
-                    failedPicture.RemoveAt(0);
+                        param.ImageData.Save(Path.Combine(FailedPictureFolder, param.FileName), param.SaveFormat);
+                    }
+                    catch (Exception e)
+                    {
+                        OnErrorMessagedEvent?.Invoke(this, new MessagedEventArgs("保存失败图片失败!", e));
+                    }
+                    finally
+                    {
+                        param.ImageData.Dispose();
+                        failedPicture.RemoveAt(0);
+                    }
                 }
 
                 //等待继续执行
@@ -450,11 +460,14 @@ namespace HandyProcess
                 #endregion
 
                 #region 开启业务线程
-                ExitState = false;
-                th1 = new Thread(Job1) { IsBackground = true };
-                th1.Start();
-                th2 = new Thread(Job2) { IsBackground = true };
-                th2.Start();
+                if (ret == true)
+                {
+                    ExitState = false;
+                    th1 = new Thread(Job1) { IsBackground = true };
+                    th1.Start();
+                    th2 = new Thread(Job2) { IsBackground = true };
+                    th2.Start();
+                }
                 #endregion
 
             return ret;
@@ -557,8 +570,9 @@ namespace HandyProcess
                 cameraClient.Stop();
                 machineSCM.SetCommand(0xA2);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                OnErrorMessagedEvent?.Invoke(this, new MessagedEventArgs("停止作业失败!", e));
             }
         }
 

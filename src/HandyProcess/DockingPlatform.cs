@@ -1148,7 +1148,7 @@ namespace HandyProcess
         {
             // lineNo goes out under the deleteuser key. For example, qrCode "Q1", type 1 and
             // lineNo "L2" give deleteqrcode?qrcode=Q1&type=1&deleteuser=L2, sent as a GET.
-            string requestUrl = string.Format(@"{0}/api/produce/deleteqrcode?qrcode={1}&type={2}&deleteuser={3}", site, qrCode, type, lineNo);
+            string requestUrl = string.Format(@"{0}/api/produce/deleteqrcode?qrcode={1}&type={2}&deleteuser={3}", site, Uri.EscapeDataString(qrCode), type, lineNo);
             bool deleteQrCodeMark = false;
             try
             {
@@ -1196,7 +1196,7 @@ namespace HandyProcess
             // For example, qrCode "Q1" with type 0 sends getqrcode?qrcode=Q1&type=0. For either
             // type, data is read as an array, so even a single-level lookup comes back as an
             // array.
-            string requestUrl = string.Format(@"{0}/api/produce/getqrcode?qrcode={1}&type={2}", site, qrCode, type);
+            string requestUrl = string.Format(@"{0}/api/produce/getqrcode?qrcode={1}&type={2}", site, Uri.EscapeDataString(qrCode), type);
             QueryQrCodeVo[] result_array = null;
             try
             {
@@ -1243,7 +1243,7 @@ namespace HandyProcess
             // Built by concatenation. oldqrcode, newqrcode and lineNo fill the oldqrcode,
             // newqrcode and deleteuser keys in that order, so lineNo goes out under deleteuser as
             // it does in Deleteqrcode.
-            string requestUrl = site + @"/api/produce/replaceqrcode?oldqrcode=" + oldqrcode + "&newqrcode=" + newqrcode + "&deleteuser=" + lineNo;
+            string requestUrl = site + @"/api/produce/replaceqrcode?oldqrcode=" + Uri.EscapeDataString(oldqrcode) + "&newqrcode=" + Uri.EscapeDataString(newqrcode) + "&deleteuser=" + lineNo;
             bool isSucceed = false;
             try
             {

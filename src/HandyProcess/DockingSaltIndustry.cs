@@ -79,7 +79,7 @@ namespace HandyProcess
                 ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(submit);
                 if (resultResponse != null)
                 {
-                    data = JsonConvert.DeserializeObject<MaterialData>(resultResponse.data.ToString());
+                    if (resultResponse.data != null) data = JsonConvert.DeserializeObject<MaterialData>(resultResponse.data.ToString());
                     if (resultResponse.status_code == 200)
                     {
                         info = resultResponse.message;
@@ -125,7 +125,7 @@ namespace HandyProcess
                 ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(submit);
                 if (resultResponse != null)
                 {
-                    data = JsonConvert.DeserializeObject<FactoryData>(resultResponse.data.ToString());
+                    if (resultResponse.data != null) data = JsonConvert.DeserializeObject<FactoryData>(resultResponse.data.ToString());
                     if (resultResponse.status_code == 200)
                     {
                         info = resultResponse.message;
@@ -168,11 +168,11 @@ namespace HandyProcess
             {
                 string timestamp = RequestHelpers.GainTimeStampTotalMilliseconds().ToString();
                 string sign = DockingSaltIndustry.SHA256(appkey, timestamp);
-                string url = $"{site}/api/cts/openapi/ipc/findCode?timestamp={timestamp}&source=1&secret={sign}&code={code}";
+                string url = $"{site}/api/cts/openapi/ipc/findCode?timestamp={timestamp}&source=1&secret={sign}&code={Uri.EscapeDataString(code)}";
                 ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(RequestMethods.HttpRequestGetMethod(url, 100000, "application/json"));
                 if (resultResponse != null)
                 {
-                    data = JsonConvert.DeserializeObject<CodeData>(resultResponse.data.ToString());
+                    if (resultResponse.data != null) data = JsonConvert.DeserializeObject<CodeData>(resultResponse.data.ToString());
                     if (resultResponse.status_code == 200)
                     {
                         info = resultResponse.message;
@@ -219,7 +219,7 @@ namespace HandyProcess
                 ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", json));
                 if (resultResponse != null)
                 {
-                    data = JsonConvert.DeserializeObject<OrderData[]>(resultResponse.data.ToString());
+                    if (resultResponse.data != null) data = JsonConvert.DeserializeObject<OrderData[]>(resultResponse.data.ToString());
                     if (resultResponse.status_code == 200)
                     {
                         info = resultResponse.message;

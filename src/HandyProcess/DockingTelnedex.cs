@@ -35,7 +35,7 @@ namespace HandyProcess
                 header.Add("Authorization", "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(username + ":" + password)));
                 var result = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", "", header, credentialAuth);
                 var tokenResult = JsonConvert.DeserializeObject<TokenResult>(result);
-                if (tokenResult != null)
+                if (tokenResult != null && !string.IsNullOrEmpty(tokenResult.access_token))
                 {
                     flag = true;
                     token = tokenResult;
@@ -169,7 +169,7 @@ namespace HandyProcess
 
         public static bool BoxNoAndTtCodeCheck(string site, string token, string customerPo, string ttCode, int ttFlag, string materialCode, out string info)
         {
-            var url = $"{site}/prod-api/pda/boxSnRelation/boxNoAndTtCodeCheck?customerPo={customerPo}&ttCode={ttCode}&ttFlag={ttFlag}&materialCode={materialCode}";
+            var url = $"{site}/prod-api/pda/boxSnRelation/boxNoAndTtCodeCheck?customerPo={customerPo}&ttCode={Uri.EscapeDataString(ttCode)}&ttFlag={ttFlag}&materialCode={materialCode}";
             DebugHelper.WriteLine(url);
             bool flag = false;
             try
@@ -205,7 +205,7 @@ namespace HandyProcess
 
         public static bool QueryByOutBoxCode(string site, string token, string boxNo, out string info)
         {
-            var url = site + "/prod-api/pda/boxSnRelation/queryByOutBoxCode?boxNo=" + boxNo + "&snFlag=true&hsFlag=2";
+            var url = site + "/prod-api/pda/boxSnRelation/queryByOutBoxCode?boxNo=" + Uri.EscapeDataString(boxNo) + "&snFlag=true&hsFlag=2";
             DebugHelper.WriteLine(url);
             var flag = false;
             try
@@ -244,7 +244,7 @@ namespace HandyProcess
 
         public static bool QueryAndCheckSecurityCode(string site, string token, string boxNo, string barcode, string materialCode, out string info)
         {
-            var url = site + "/prod-api/pda/boxSnRelation/queryAndCheckSecurityCode?boxNo=" + boxNo + "&barCode=" + barcode + "&snFlag=true&materialCode=" + materialCode + "&hsFlag=2";
+            var url = site + "/prod-api/pda/boxSnRelation/queryAndCheckSecurityCode?boxNo=" + Uri.EscapeDataString(boxNo) + "&barCode=" + Uri.EscapeDataString(barcode) + "&snFlag=true&materialCode=" + materialCode + "&hsFlag=2";
             DebugHelper.WriteLine(url);
             var flag = false;
             try

@@ -240,7 +240,7 @@ namespace HandyProcess.Transport
                     if (File.Exists(filepath))
                     {
                         StreamReader streamReader = new StreamReader(filepath);
-                        buffer = streamReader.ReadLine();
+                        buffer = streamReader.ReadLine() ?? "";
                         streamReader.Close();
                     }
 
@@ -248,13 +248,13 @@ namespace HandyProcess.Transport
                     DebugHelper.WriteLine("本地对服务端[{0}]上传数据:{1}", HostInfo, buffer);
                     if (buffer.Length > 0)
                     {
-                        byte[] temp = new byte[bufferSize];
+                        if (Unicode) buffer = buffer.GetUnicodeByString();
+
+                        byte[] temp = new byte[System.Text.Encoding.UTF8.GetByteCount(buffer) + 2];
                         int flag = 0;
 
                         temp[flag] = Prefix;
                         flag++;
-
-                        if (Unicode) buffer = buffer.GetUnicodeByString();
 
                         foreach (byte b in System.Text.Encoding.UTF8.GetBytes(buffer))
                         {
@@ -271,9 +271,9 @@ namespace HandyProcess.Transport
                         Array.Copy(temp, sendBuffer, flag);
 
                         result = new DeviceResult("Send", sendBuffer);
+                        ReceiveReset.Reset();
                         simpleClient.SendData(sendBuffer);
 
-                        ReceiveReset.Reset();
                         ReceiveReset.WaitOne(timeout);
 
                         if (result.Result)
@@ -327,7 +327,7 @@ namespace HandyProcess.Transport
             var fileNames = Directory.GetFiles(RootDir, "*.Transfer");
             foreach (var item in fileNames)
             {
-                if (item.Contains("InsertOrder"))
+                if (item.Contains($"_{TransportType.ORDER}_"))
                 {
                     fileList.Insert(0, item);
                     continue;
