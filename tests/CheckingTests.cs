@@ -114,6 +114,36 @@ namespace HandyProcess.Tests
             Assert.True(Has(buffer, "B2"));
             Assert.False(Has(buffer, "C3"));
         }
+
+        /// <summary>
+        /// Loading lets the screen handle its events every hundred codes. A check made by such an event sees
+        /// the codes loaded before, and a load it starts succeeds; the outer load then replaces both.
+        /// </summary>
+        [Fact]
+        public void EventsHandledDuringALoadSeeTheEarlierCodesAndMayLoadAgain()
+        {
+            var buffer = Loaded("A1", "B2");
+            var codes = new string[300];
+            for (int i = 0; i < codes.Length; i++)
+                codes[i] = "C" + i.ToString("000");
+            bool sawEarlier = false, loadedAgain = false;
+            using (var control = new Control())
+            {
+                Assert.NotEqual(IntPtr.Zero, control.Handle);
+                control.BeginInvoke(new Action(() =>
+                {
+                    sawEarlier = Has(buffer, "B2");
+                    loadedAgain = buffer.Loading(new[] { "D4" });
+                }));
+
+                Assert.True(buffer.Loading(codes));
+            }
+
+            Assert.True(sawEarlier);
+            Assert.True(loadedAgain);
+            Assert.True(Has(buffer, "C150"));
+            Assert.False(Has(buffer, "D4"));
+        }
     }
 
     /// <summary> A slot file beside the program, named for one test class and deleted before and after it. </summary>

@@ -80,13 +80,11 @@ namespace HandyProcess.Tests
 
         /// <summary>
         /// The counter file is what a later start reads: a number left by an earlier run is carried on,
-        /// a file that holds no number restarts the count, and a counter that outgrows its digits wraps to 1.
+        /// and a counter that outgrows its digits wraps to 1.
         /// </summary>
         [Theory]
         [InlineData("CodeGeneration", 1, "41", 20, "AB000000000042")]
         [InlineData("CodeManager", 4, "41", 20, "AB000000000042")]
-        [InlineData("CodeGeneration", 2, "", 20, "AB000000000001")]
-        [InlineData("CodeManager", 3, "not a number", 20, "AB000000000001")]
         [InlineData("CodeGeneration", 3, "99", 10, "AB01")]
         [InlineData("CodeManager", 2, "99", 10, "AB01")]
         public void CounterFileDecidesTheNextNumber(string owner, int level, string left, int length, string tail)
@@ -98,6 +96,20 @@ namespace HandyProcess.Tests
             Assert.Equal(Day + level + tail, code);
             Assert.Equal(length, code.Length);
             Assert.Equal(int.Parse(tail.Substring(2)).ToString(), File.ReadAllText(Counter(level)));
+        }
+
+        /// <summary> A counter file that holds no number fails the call and stays as it was, instead of restarting the count and issuing earlier codes again. </summary>
+        [Theory]
+        [InlineData("CodeGeneration", 2, "")]
+        [InlineData("CodeManager", 3, "not a number")]
+        [InlineData("CodeGeneration", 1, "not a number")]
+        [InlineData("CodeManager", 4, "")]
+        public void CounterFileWithoutANumberFailsTheCall(string owner, int level, string left)
+        {
+            File.WriteAllText(Counter(level), left);
+
+            Assert.Throws<FormatException>(() => Level(owner, level, "AB", 20));
+            Assert.Equal(left, File.ReadAllText(Counter(level)));
         }
 
         [Theory]

@@ -554,7 +554,18 @@ namespace HandyProcess
                 return true;
             }
 
-            return Loading();
+            lockSlim.EnterUpgradeableReadLock();
+            try
+            {
+                return loaded || Loading();
+            }
+            finally
+            {
+                if (lockSlim.IsUpgradeableReadLockHeld)
+                {
+                    lockSlim.ExitUpgradeableReadLock();
+                }
+            }
         }
         private void OpenStreamsUnsafe()
         {

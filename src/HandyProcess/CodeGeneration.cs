@@ -35,7 +35,7 @@ namespace HandyProcess
                 }
                 catch (Exception)
                 {
-                    serialNumber = 0;
+                    throw;
                 }
                 ++serialNumber;
                 if (serialNumber > int.MaxValue)
@@ -94,7 +94,7 @@ namespace HandyProcess
                 }
                 catch (Exception)
                 {
-                    serialNumber = 0;
+                    throw;
                 }
                 ++serialNumber;
                 if (serialNumber > int.MaxValue)
@@ -153,7 +153,7 @@ namespace HandyProcess
                 }
                 catch (Exception)
                 {
-                    serialNumber = 0;
+                    throw;
                 }
                 ++serialNumber;
                 if (serialNumber > int.MaxValue)
@@ -212,7 +212,7 @@ namespace HandyProcess
                 }
                 catch (Exception)
                 {
-                    serialNumber = 0;
+                    throw;
                 }
                 ++serialNumber;
                 if (serialNumber > int.MaxValue)
@@ -271,7 +271,7 @@ namespace HandyProcess
                 }
                 catch (Exception)
                 {
-                    serialNumber = 0;
+                    throw;
                 }
                 ++serialNumber;
                 if (serialNumber > int.MaxValue)

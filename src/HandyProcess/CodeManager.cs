@@ -32,8 +32,8 @@ namespace HandyProcess
 				{
 					using (var sr = new StreamReader(file, System.Text.Encoding.UTF8))
 					{
-						// A file that is empty or not a number throws here and restarts the count
-						// from 0.
+						// A file that is empty or not a number throws here, and the error reaches the
+						// caller rather than restarting the count and reissuing earlier codes.
 						index = Convert.ToInt32(sr.ReadToEnd());
 						sr.Close();
 						sr.Dispose();
@@ -41,7 +41,7 @@ namespace HandyProcess
 				}
 				catch (Exception ex)
 				{
-					index = 0;
+					throw;
 				}
 				index++;
 				if (index > int.MaxValue)
@@ -102,7 +102,7 @@ namespace HandyProcess
 				}
 				catch (Exception ex)
 				{
-					index = 0;
+					throw;
 				}
 				index++;
 				if (index > int.MaxValue)
@@ -155,7 +155,7 @@ namespace HandyProcess
 				}
 				catch (Exception ex)
 				{
-					index = 0;
+					throw;
 				}
 				index++;
 				if (index > int.MaxValue)
@@ -208,7 +208,7 @@ namespace HandyProcess
 				}
 				catch (Exception ex)
 				{
-					index = 0;
+					throw;
 				}
 				index++;
 				if (index > int.MaxValue)
@@ -263,7 +263,7 @@ namespace HandyProcess
 				}
 				catch (Exception ex)
 				{
-					d2 = 0;
+					throw;
 				}
 				d2++;
 				if (d2 > int.MaxValue)

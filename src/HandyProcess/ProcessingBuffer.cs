@@ -33,10 +33,9 @@ namespace HandyProcess
         public bool Loading(string[] values)
         {
             bool success = false;
+            ArrayList loadedList = new ArrayList();
             try
             {
-                lockSlim.EnterWriteLock();
-                dataArrayList.Clear();
                 for (int i = 0; i < values.Length; i++)
                 {
                     if ((i + 1) % 100 == 0)
@@ -46,10 +45,13 @@ namespace HandyProcess
                     string value = values[i].Trim();
                     if (value.Length > 0)
                     {
-                        dataArrayList.Add(value);
+                        loadedList.Add(value);
                     }
                 }
-                dataArrayList.Sort();
+                loadedList.Sort();
+                lockSlim.EnterWriteLock();
+                dataArrayList.Clear();
+                dataArrayList.AddRange(loadedList);
                 success = true;
             }
             catch (Exception ex)
@@ -109,25 +111,36 @@ namespace HandyProcess
 
         public bool InsertData(string data, out string info)
         {
-            int dataIndex;
-            bool lookupResult;
-            dataIndex = Lookup(data, out lookupResult);
-            if (lookupResult)
+            try
             {
-                info = "插入失败,已存在。";
-                return false;
-            }
-            else
-            {
-                if (Insert(data, dataIndex) < 0)
+                lockSlim.EnterUpgradeableReadLock();
+                int dataIndex;
+                bool lookupResult;
+                dataIndex = Lookup(data, out lookupResult);
+                if (lookupResult)
                 {
-                    info = $"插入失败,{Message}";
+                    info = "插入失败,已存在。";
                     return false;
                 }
                 else
                 {
-                    info = "插入成功。";
-                    return true;
+                    if (Insert(data, dataIndex) < 0)
+                    {
+                        info = $"插入失败,{Message}";
+                        return false;
+                    }
+                    else
+                    {
+                        info = "插入成功。";
+                        return true;
+                    }
+                }
+            }
+            finally
+            {
+                if (lockSlim.IsUpgradeableReadLockHeld)
+                {
+                    lockSlim.ExitUpgradeableReadLock();
                 }
             }
         }
@@ -175,27 +188,38 @@ namespace HandyProcess
         /// <returns></returns>
         public bool DeleteData(string data, out string info)
         {
-            int dataIndex;
-            bool lookupResult;
-            dataIndex = Lookup(data, out lookupResult);
-            if (lookupResult)
+            try
             {
-                int deleteResult = Delete(dataIndex);
-                if (deleteResult > 0)
+                lockSlim.EnterUpgradeableReadLock();
+                int dataIndex;
+                bool lookupResult;
+                dataIndex = Lookup(data, out lookupResult);
+                if (lookupResult)
                 {
-                    info = "删除成功。";
-                    return true;
+                    int deleteResult = Delete(dataIndex);
+                    if (deleteResult > 0)
+                    {
+                        info = "删除成功。";
+                        return true;
+                    }
+                    else
+                    {
+                        info = $"删除失败,{Message}";
+                        return false;
+                    }
                 }
                 else
                 {
-                    info = $"删除失败,{Message}";
+                    info = "删除失败,不存在。";
                     return false;
                 }
             }
-            else
+            finally
             {
-                info = "删除失败,不存在。";
-                return false;
+                if (lockSlim.IsUpgradeableReadLockHeld)
+                {
+                    lockSlim.ExitUpgradeableReadLock();
+                }
             }
         }
         #endregion
@@ -212,6 +236,7 @@ namespace HandyProcess
             int result;
             try
             {
+                lockSlim.EnterReadLock();
                 int index;
                 bool lookupResult;
                 index = Lookup(data, out lookupResult);
@@ -229,6 +254,13 @@ namespace HandyProcess
             {
                 Message = ex.Message;
                 result = -2;
+            }
+            finally
+            {
+                if (lockSlim.IsReadLockHeld)
+                {
+                    lockSlim.ExitReadLock();
+                }
             }
             return result;
         }
@@ -369,7 +401,7 @@ namespace HandyProcess
 
         public void Dispose()
         {
-
+            lockSlim.Dispose();
         }
     }
 }

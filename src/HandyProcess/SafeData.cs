@@ -45,7 +45,7 @@ namespace HandyProcess
 
 		public Param[] SortBy()
 		{
-			return paramList.OrderBy(x => x.Value).ToArray();
+			lock (this) return paramList.OrderBy(x => x.Value).ToArray();
 		}
 
 		public int Count()
@@ -257,7 +257,7 @@ namespace HandyProcess
 
 		public Param[] SortBy()
 		{
-			return paramList.OrderBy(x => x.DeviceId).ToArray();
+			lock (this) return paramList.OrderBy(x => x.DeviceId).ToArray();
 		}
 
 		public int Count()
@@ -305,7 +305,7 @@ namespace HandyProcess
 
 		public Param<T>[] SortBy()
 		{
-			return paramList.OrderBy(x => x.DeviceId).ToArray();
+			lock (this) return paramList.OrderBy(x => x.DeviceId).ToArray();
 		}
 
 		public int Count()
