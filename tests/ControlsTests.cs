@@ -241,6 +241,15 @@ namespace HandyProcess.Tests
             button.IsSelected = false;
             Assert.Equal("normal White Black Silver", look());
 
+            // A button given no hover colors keeps its fill and its default border on hover and after.
+            var plain = new DuiButtonEx { Location = new Point(0, 50), NormalBackColor = Color.White };
+            Input.Host(plain);
+            foreach (string state in new[] { "OnMouseEnter", "OnMouseLeave" })
+            {
+                Input.Raise(plain, state, EventArgs.Empty);
+                Assert.Equal("White DodgerBlue", $"{plain.BackColor.Name} {plain.BackgroundRender.BorderColor.Name}");
+            }
+
             Input.Raise(picture, "OnMouseEnter", EventArgs.Empty);
             Assert.Same(hover, picture.Image);
             Input.Raise(picture, "OnMouseLeave", EventArgs.Empty);

@@ -99,6 +99,22 @@ namespace HandyProcess.Tests
         }
 
         [Fact]
+        public void TipsShownAgainOverAControlInsideAFormMoveToItsPlaceOnTheScreen()
+        {
+            var target = new Label { Location = new Point(0, 0), Size = new Size(200, 100) };
+            Form host = Input.Host(target);
+            host.Location = new Point(300, 250);
+            Application.DoEvents();
+
+            // The first call shows the tips centred over the form; a second while they show places them.
+            MessageBoxTips.ShowTips("提示", target);
+            MessageBoxTips.ShowTips("再次提示", target);
+            var tips = Application.OpenForms.OfType<DisplayTipsForm>().Single();
+
+            Assert.True(tips.Bounds.IntersectsWith(target.RectangleToScreen(target.ClientRectangle)), $"tips at {tips.Bounds}");
+        }
+
+        [Fact]
         public void TipsWithoutAControlShowOverTheSecondOpenForm()
         {
             Input.Host();
@@ -161,25 +177,31 @@ namespace HandyProcess.Tests
             Assert.Empty(Application.OpenForms.OfType<LoadingForm>());
         }
 
-        [Fact]
-        public void LoadingShowsTheMessageOfAThrowAndReturnsTheDefault()
+        /// <summary> Without a host the overlay falls back to the main window, which Mono never reports, so it has no owner. </summary>
+        [Theory]
+        [InlineData(true, true)]
+        [InlineData(false, true)]
+        [InlineData(false, false)]
+        public void LoadingShowsTheMessageOfAThrowAndReturnsTheDefault(bool withHost, bool generic)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Form host = Input.Host();
-            System.Threading.Tasks.Task<int> task = null;
+            Form host = withHost ? Input.Host() : null;
+            System.Threading.Tasks.Task task = null;
             string message = null;
 
             // Mono's MessageBox draws its text instead of holding it in a control.
             Ui.Dialogs(() =>
             {
-                task = LoadingForm.ShowDialog<int>(() => throw new InvalidOperationException("读取失败"), "读取", host);
+                task = generic ? LoadingForm.ShowDialog<int>(() => throw new InvalidOperationException("读取失败"), "读取", host)
+                    : LoadingForm.ShowDialog(new Action(() => throw new InvalidOperationException("读取失败")), "读取", host);
                 Input.Pump(() => task.IsCompleted);
             }, answer: form => message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(form)
                 + string.Join("|", Ui.Texts(form)));
 
             Assert.Contains("读取失败", message);
-            Assert.True(task.IsCompleted);
-            Assert.Equal(0, task.Result);
+            Assert.Equal(System.Threading.Tasks.TaskStatus.RanToCompletion, task.Status);
+            if (task is System.Threading.Tasks.Task<int> read)
+                Assert.Equal(0, read.Result);
             Assert.Empty(Application.OpenForms.OfType<LoadingForm>());
         }
 
@@ -268,6 +290,24 @@ namespace HandyProcess.Tests
             Ui.Field<DSkinComboBox>(control, "dComboBoxType").SelectedValue = ConnectType.tcpServer;
 
             Assert.Equal(new[] { "tcpClient 10.0.0.2 502", "tcpClient 10.0.0.2 8080", "tcpServer 10.0.0.2 8080" }, saved);
+        }
+
+        [Fact]
+        public void ProtocolPortTakesTheDigitsOfAPortAndNoMore()
+        {
+            ProtocolControl control = Protocol();
+            control.LoadData(new ConnectArgs { Type = ConnectType.tcpClient, IPAdress = "10.0.0.1", IPPort = 502 });
+            var box = Ui.Field<DSkinTextBox>(control, "dTextBoxIPPort");
+            box.Focus();
+            box.SelectAll();
+
+            // Typed as WinForms delivers a key: each character arrives as a WM_CHAR message.
+            foreach (char key in "123456789012")
+                box.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
+
+            Assert.Equal(12345, control.SaveData().IPPort);
+            Assert.Equal("12345", box.Text);
         }
 
         [Theory]

@@ -43,7 +43,7 @@ namespace HandyProcess
             if (content.Length <= 0)
                 return;
             if (font == null)
-                font = new Font("微软雅黑", 24);
+                font = tipsFont;
             if (foreColor == default)
                 foreColor = Color.White;
             var width = 50;
@@ -59,6 +59,7 @@ namespace HandyProcess
                 height = Convert.ToInt32(size.Height) + 5;
                 g.Dispose();
             }
+            bmp.Dispose();
             bmp = new Bitmap(width, height);
             this.ClientSize = new Size(width, height);
             if (rect == default)
@@ -82,19 +83,29 @@ namespace HandyProcess
                     // The frame lays a near-invisible white fill (alpha 1) over the whole area,
                     // then a translucent black panel inset one pixel and a light grey outline
                     // inset two.
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(1, Color.White)), this.ClientRectangle);
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(120, Color.Black)), 1, 1, width - 2, height - 2);
-                    g.DrawRectangle(new Pen(Color.FromArgb(224, 224, 224)), 2, 2, width - 4, height - 4);
+                    using (var white = new SolidBrush(Color.FromArgb(1, Color.White)))
+                    using (var black = new SolidBrush(Color.FromArgb(120, Color.Black)))
+                    using (var pen = new Pen(Color.FromArgb(224, 224, 224)))
+                    {
+                        g.FillRectangle(white, this.ClientRectangle);
+                        g.FillRectangle(black, 1, 1, width - 2, height - 2);
+                        g.DrawRectangle(pen, 2, 2, width - 4, height - 4);
+                    }
                 }
-                var sf = new StringFormat()
+                using (var sf = new StringFormat()
                 {
                     Alignment = StringAlignment.Center,
-                };
-                rect = new Rectangle(0, 3, width, height);
-                g.DrawString(content, font, new SolidBrush(Color.FromArgb(alpha, foreColor)), rect, sf);
+                })
+                using (var brush = new SolidBrush(Color.FromArgb(alpha, foreColor)))
+                {
+                    rect = new Rectangle(0, 3, width, height);
+                    g.DrawString(content, font, brush, rect, sf);
+                }
                 g.Dispose();
             }
-            // A copy becomes the background, so the working bitmap can be disposed straight away.
+            // A copy becomes the background, so the working bitmap can be disposed straight away;
+            // the copy of an earlier call is disposed as it is replaced.
+            this.BackgroundImage?.Dispose();
             this.BackgroundImage = (Bitmap)bmp.Clone();
             bmp.Dispose();
             this.Refresh();
@@ -110,6 +121,8 @@ namespace HandyProcess
         int index = 0;
         private Bitmap bmp;
         private Graphics g;
+        // The font of calls that give none, made once for all of them.
+        static readonly Font tipsFont = new Font("微软雅黑", 24);
         readonly int value = 10;
         private void TimerShow_Tick(object sender, EventArgs e)
         {

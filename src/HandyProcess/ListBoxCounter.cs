@@ -624,6 +624,11 @@ namespace HandyProcess
         }//滑过--开始
         private void ItemsMouseUp(object sender, MouseEventArgs e)
         {
+            var c = dListBox.Items.Find(x => x.Tag.ToString() == SelectTag);
+            if (c != null)
+            {
+                c.BackColor = Color.Transparent;
+            }
             SelectTag = ((DSkin.DirectUI.DuiBaseControl)sender).Tag.ToString();
             ((DSkin.DirectUI.DuiBaseControl)sender).BackColor = Color.FromArgb(200, 255, 255, 255);
         }//单击

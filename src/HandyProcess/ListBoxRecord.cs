@@ -75,7 +75,7 @@ namespace HandyProcess
 
                 dSkinBaseControl.Size = new Size(dListBox.Width-10, 6+dSkinTextBox.Size.Height);
                 dSkinBaseControl.Name = "";
-                dSkinBaseControl.Tag = "";
+                dSkinBaseControl.Tag = Guid.NewGuid().ToString();
                 dListBox.Items.Add(dSkinBaseControl);
 
                 if (dListBox.Items.Count > 1000)
@@ -88,6 +88,11 @@ namespace HandyProcess
         
         private void ItemsMouseUp(object sender, MouseEventArgs e)
         {
+            var c = dListBox.Items.Find(x => x.Tag.ToString() == SelectTag);
+            if (c != null)
+            {
+                c.BackColor = Color.Transparent;
+            }
             SelectTag = ((DuiBaseControl)sender).Tag.ToString();
             ((DuiBaseControl)sender).BackColor = Color.FromArgb(150, 255, 87, 51);
         }

@@ -2,6 +2,7 @@ using DSkin.Controls;
 using DSkin.DirectUI;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
@@ -123,7 +124,7 @@ namespace HandyProcess
         private void GroupMouseUp(object sender, MouseEventArgs e)
         {
             GroupEntity groupEntity = (GroupEntity)((DuiLabel)sender).Tag;
-            int index = Convert.ToInt32(((DuiLabel)sender).Name);
+            int index = Enumerable.Range(0, dListBox.Items.Count).First(i => dListBox.Items[i] == sender);
             if (groupEntity.OpenCloseStyle == "open")
             {
                 groupEntity.OpenCloseStyle = "close";

@@ -2,7 +2,7 @@
  * Busy overlay that runs work on a thread-pool task while a spinner and title cover the calling
  * window. Both ShowDialog calls use the lazily created shared Instance. Each sets the title, shows
  * the overlay owned by the given control or the main window, awaits the work and shows any
- * exception's message in a warning box on the control's thread. It then closes the overlay and
+ * exception's message in a warning box on the control's thread, or the overlay's without one. It then closes the overlay and
  * drops the instance, so the next call builds a fresh one. When owned, the overlay takes the
  * owner's size and position, and dragging it moves the owner along.
  */
@@ -116,7 +116,8 @@ namespace HandyProcess
         public static async Task ShowDialog(Action action, string title, Control control = null)
         {
             // Control.FromHandle returns null unless the main window handle belongs to a control
-            // in this process; the exception handler later invokes on this control.
+            // in this process; the exception handler later invokes on this control, or on the
+            // overlay when there is none.
             control = control ?? Control.FromHandle(Process.GetCurrentProcess().MainWindowHandle);
             try
             {
@@ -128,7 +129,7 @@ namespace HandyProcess
             }
             catch (Exception ex)
             {
-                control.Invoke(new Action(() =>
+                (control ?? Instance).Invoke(new Action(() =>
                 {
                     MessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }));
@@ -177,7 +178,7 @@ namespace HandyProcess
             }
             catch (Exception ex)
             {
-                control.Invoke(new Action(() =>
+                (control ?? Instance).Invoke(new Action(() =>
                 {
                     MessageBox.Show(ex.Message, "", MessageBoxButtons.OK,  MessageBoxIcon.Warning);
                 }));

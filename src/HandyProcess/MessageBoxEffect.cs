@@ -85,7 +85,7 @@ namespace HandyProcess
 
                     dButton1.DialogResult = DialogResult.Retry;
                     dButton1.Text = Properties.Resources.MessageBoxButtons_Retry;
-                    dButton2.DialogResult = DialogResult.Cancel;
+                    dButton3.DialogResult = DialogResult.Cancel;
                     dButton3.Text = Properties.Resources.MessageBoxButtons_Cancel;
 
                     this.dButton1.Location = new System.Drawing.Point(this.dPanelBottom.Width / 2 - this.dButton1.Width - 10, this.dPanelBottom.Height / 2 - this.dButton1.Height / 2);

@@ -66,9 +66,9 @@ namespace HandyProcess
                 {
                     Entity.Text = content;
                     Entity.StartPosition = FormStartPosition.Manual;
-                    // Location is relative to the parent for child controls and is in screen
-                    // coordinates for top-level forms.
-                    var displayRect = new Rectangle(control.Location, control.Size);
+                    // Location is relative to the parent for child controls, so their bounds are
+                    // turned into screen coordinates; a top-level form's are already.
+                    var displayRect = control.Parent?.RectangleToScreen(control.Bounds) ?? control.Bounds;
                     Entity.DisplayTips(content, displayRect, font, color, alpha, middle, frame);
                     // Skipping Show when the form is already visible lets repeated calls update
                     // the text in place.
@@ -124,12 +124,14 @@ namespace HandyProcess
             {
                 // A positive coefficient chooses the effect box; the default -1 and zero fall
                 // through.
-                return new MessageBoxEffect(content,  title, buttons, icon, coefficient).ShowDialog();
+                using (var box = new MessageBoxEffect(content,  title, buttons, icon, coefficient))
+                    return box.ShowDialog();
             }
             else
             {
                 // The simple box takes no icon, so the icon parameter is not used here.
-                return new MessageBoxSimple(content,  title, buttons).ShowDialog();
+                using (var box = new MessageBoxSimple(content,  title, buttons))
+                    return box.ShowDialog();
             }
         }
         #endregion

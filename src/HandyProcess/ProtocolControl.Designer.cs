@@ -664,6 +664,7 @@ namespace HandyProcess
             this.dTextBoxIPPort.BitmapCache = false;
             this.dTextBoxIPPort.Font = new System.Drawing.Font("宋体", 15F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             this.dTextBoxIPPort.Location = new System.Drawing.Point(20, 5);
+            this.dTextBoxIPPort.MaxLength = 5;
             this.dTextBoxIPPort.Name = "dTextBoxIPPort";
             this.dTextBoxIPPort.Size = new System.Drawing.Size(290, 30);
             this.dTextBoxIPPort.TabIndex = 4;

@@ -1,8 +1,8 @@
 /*
  * A button that swaps its image, text, back and border colors among normal, hover and pressed
  * sets. The Normal properties apply their value at once, and OnMouseLeave restores them; hover
- * values apply on mouse enter. While IsSelected is true, pressed values win whichever way the
- * pointer moves. When a pressed value is unset, the normal value is used instead, except for the
+ * values that are set apply on mouse enter. While IsSelected is true, pressed values win whichever
+ * way the pointer moves. When a pressed value is unset, the normal value is used instead, except for the
  * image on enter, which uses the hover image. OnIsSelectedChanged applies the pressed set on
  * selection and reuses OnMouseLeave to return to normal on deselection.
  */
@@ -136,7 +136,7 @@ namespace ICPSystem.Controls
             //是否开启边框
             this.BackgroundRender.RenderBorders = true;
             //设置颜色
-            this.BackgroundRender.BorderColor = Color.DodgerBlue;
+            this.NormalBorderColor = Color.DodgerBlue;
             //修改Button大小
             this.Size = new Size(85, 35);
             //文字颜色
@@ -146,8 +146,9 @@ namespace ICPSystem.Controls
             //按下颜色
             this.PressColor = Color.Transparent;
             // With the base and press colors transparent, BackColor alone shows the fill, and the
-            // state handlers switch it.
-            this.BackColor = Color.Transparent;
+            // state handlers switch it. The back and border defaults are the normal ones that
+            // leaving restores.
+            this.NormalBackColor = Color.Transparent;
         }
 
         /// <summary>
@@ -195,8 +196,8 @@ namespace ICPSystem.Controls
             }
             else
             {
-                // The hover image and text color change only when a hover value is given, so an
-                // unset one leaves the current value showing.
+                // Each hover value applies only when it is given, so an unset one leaves the
+                // current value showing.
                 if (HoverImage != null)
                 {
                     base.Image = HoverImage;
@@ -205,9 +206,14 @@ namespace ICPSystem.Controls
                 {
                     this.ForeColor = HoverForeColor;
                 }
-                // The back and border colors are copied even when the hover values were never set.
-                this.BackColor = HoverBackColor;
-                this.BackgroundRender.BorderColor = HoverBorderColor;
+                if (HoverBackColor!=Color.Empty)
+                {
+                    this.BackColor = HoverBackColor;
+                }
+                if (HoverBorderColor!=Color.Empty)
+                {
+                    this.BackgroundRender.BorderColor = HoverBorderColor;
+                }
             }
         }
 
@@ -262,8 +268,8 @@ namespace ICPSystem.Controls
                 {
                     this.ForeColor = NormalForeColor;
                 }
-                // As on enter, the normal back and border colors are copied even when they were
-                // never set.
+                // The normal back and border colors start as the constructor's defaults, so leaving
+                // always has them to restore.
                 this.BackColor = NormalBackColor;
                 this.BackgroundRender.BorderColor = NormalBorderColor;
             }
