@@ -331,6 +331,20 @@ namespace HandyProcess.Tests
             Assert.True(Scan("R00001", false, out _));
             Assert.False(Scan("R00004", false, out _));
         }
+
+        [Fact]
+        public void ABulkCodeLongerThanASlotIsCutAndTheOtherCodesStayInTheFile()
+        {
+            string longCode = new string('L', 120);
+            Assert.True(Scan("K00001", true, out _));
+            Assert.True(helper.InsertCode(new[] { longCode, "B00002" }));
+            Assert.False(Scan(longCode, false, out _));
+
+            Reopen();
+            Assert.Equal(3, helper.GetDataArrayCount());
+            Assert.False(Scan("K00001", false, out _));
+            Assert.False(Scan(longCode, false, out _));
+        }
     }
 
     /// <summary> CheckingExistedHelper: tells whether a code is already in its file. </summary>
@@ -437,6 +451,31 @@ namespace HandyProcess.Tests
             Assert.Equal(3, helper.GetDataArrayCount());
             Assert.False(Exists("R00001", out _));
             Assert.True(Exists("R00004", out _));
+        }
+
+        [Fact]
+        public void ABulkCodeLongerThanASlotIsCutAndTheOtherCodesStayInTheFile()
+        {
+            string longCode = new string('L', 120);
+            Assert.True(helper.InsertCode(new[] { "A00001" }));
+            Assert.True(helper.InsertCode(new[] { longCode, "B00002" }));
+            Assert.True(Exists(longCode, out _));
+
+            Reopen();
+            Assert.Equal(3, helper.GetDataArrayCount());
+            Assert.True(Exists("A00001", out _));
+            Assert.True(Exists(longCode, out _));
+        }
+
+        [Fact]
+        public void BulkChangesReportFailureWhenTheFileCannotBeRewritten()
+        {
+            Assert.True(helper.InsertCode(new[] { "A00001" }));
+            helper.Close();
+
+            Assert.False(helper.InsertCode(new[] { "B00002" }));
+            Assert.False(helper.DeleteCode(new[] { "A00001" }));
+            Assert.False(helper.DeleteCode(new ArrayList { "B00002" }));
         }
     }
 }

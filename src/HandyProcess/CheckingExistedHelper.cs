@@ -28,7 +28,7 @@ namespace HandyProcess
             // totalC counts the slots read here and carries over to Verify, so new writes continue
             // the slot count used for wrapping.
             totalC = 0;
-            string ValidString2 = this.ValidString.Substring(0, this.ValidString.Length - 4);
+            string ValidString2 = this.ValidString.Substring(0, Math.Max(0, this.ValidString.Length - 4));
             this.CodeArrayList.Clear();
             this.DataArrayList.Clear();
 
@@ -51,7 +51,7 @@ namespace HandyProcess
                 // The whole slot is decoded, padding included, and then cut at the first carriage
                 // return. A slot with no carriage return, or one starting with it, is skipped and
                 // not counted.
-                string data = Encoding.ASCII.GetString(_buff, 0, _buff.Length);
+                string data = Encoding.Default.GetString(_buff, 0, _buff.Length);
                 int num2 = data.IndexOf("\r");
                 if (num2 > 0)
                 {
@@ -201,8 +201,9 @@ namespace HandyProcess
         }
 
         /// <summary>
-        /// Adds the codes with no checks and no 98-character cut, then rewrites the whole file from
-        /// the scan list. The search list is sorted afterwards so Found keeps working.
+        /// Adds the codes with no checks, each cut to 98 characters as Verify cuts them so it fits a
+        /// slot, then rewrites the whole file from the scan list. The search list is sorted
+        /// afterwards so Found keeps working. False when the file could not be rewritten.
         /// </summary>
         public bool InsertCode(string[] listData)
         {
@@ -212,13 +213,12 @@ namespace HandyProcess
                 string[] array = listData;
                 for (int i = 0; i < array.Length; i++)
                 {
-                    string text = array[i];
+                    string text = array[i]?.Length > 98 ? array[i].Substring(0, 98) : array[i];
                     this.DataArrayList.Add(text);
                     this.CodeArrayList.Add(text);
                 }
-                this.SaveFileData();
+                result = this.SaveFileData();
                 this.DataArrayList.Sort();
-                result = true;
             }
             catch (Exception)
             {
@@ -229,7 +229,8 @@ namespace HandyProcess
 
         /// <summary>
         /// Removes the first match of each item from both lists and ignores items that are absent.
-        /// Removing an item keeps the sorted list in order, so only the file needs rewriting.
+        /// Removing an item keeps the sorted list in order, so only the file needs rewriting. False
+        /// when the file could not be rewritten.
         /// </summary>
         public bool DeleteCode(ArrayList listDe)
         {
@@ -250,8 +251,7 @@ namespace HandyProcess
                         this.CodeArrayList.RemoveAt(num);
                     }
                 }
-                this.SaveFileData();
-                result = true;
+                result = this.SaveFileData();
             }
             catch (Exception)
             {
@@ -282,8 +282,7 @@ namespace HandyProcess
                         this.CodeArrayList.RemoveAt(num);
                     }
                 }
-                this.SaveFileData();
-                result = true;
+                result = this.SaveFileData();
             }
             catch (Exception)
             {
@@ -557,7 +556,10 @@ namespace HandyProcess
             bool result;
             try
             {
-                this.ClearFileData();
+                if (!this.ClearFileData())
+                {
+                    return false;
+                }
                 for (int i = 0; i < this.CodeArrayList.Count; i++)
                 {
                     // A null entry becomes just a line break, which Open skips because the

@@ -63,7 +63,7 @@ namespace HandyProcess
                 {
                     break;
                 }
-                string strTemp = System.Text.Encoding.ASCII.GetString(data, 0, data.Length);
+                string strTemp = System.Text.Encoding.Default.GetString(data, 0, data.Length);
                 int p = strTemp.IndexOf("\r");
                 if (p > 0)
                 {
@@ -102,7 +102,7 @@ namespace HandyProcess
                 {
                     break;
                 }
-                string strTemp = System.Text.Encoding.ASCII.GetString(data, 0, data.Length);
+                string strTemp = System.Text.Encoding.Default.GetString(data, 0, data.Length);
                 int p = strTemp.IndexOf("\r");
                 if (p > 0)
                 {
@@ -263,12 +263,13 @@ namespace HandyProcess
             {
                 foreach (string strCode in listData)
                 {
-                    DataArrayList.Add(strCode);
-                    CodeArrayList.Add(strCode);
+                    string strTemp = strCode?.Length > MaxLengths - 2 ? strCode.Substring(0, MaxLengths - 2) : strCode;
+                    DataArrayList.Add(strTemp);
+                    CodeArrayList.Add(strTemp);
                 }
-                InsertCode();
+                bool saved = InsertCode();
                 DataArrayList.Sort();
-                return true;
+                return saved;
             }
             catch (Exception)
             {
@@ -304,8 +305,7 @@ namespace HandyProcess
                         TempArrayList.RemoveAt(nIndex);
                     }
                 }
-                InsertCode();
-                return true;
+                return InsertCode();
             }
             catch (Exception)
             {
@@ -570,7 +570,10 @@ namespace HandyProcess
         {
             try
             {
-                this.ClearFileData();
+                if (!this.ClearFileData())
+                {
+                    return false;
+                }
                 for (int i = 0; i < CodeArrayList.Count; i++)
                 {
                     string strTemp = CodeArrayList[i]?.ToString() + "\r\n";
