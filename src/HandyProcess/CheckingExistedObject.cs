@@ -129,6 +129,18 @@ namespace HandyProcess
                 Message=exception.Message;
                 ret=false;
             }
+            finally
+            {
+                // A throw while reading or rewriting leaves its lock held; release it here.
+                if (this.lockSlim.IsReadLockHeld)
+                {
+                    this.lockSlim.ExitReadLock();
+                }
+                if (this.lockSlim.IsWriteLockHeld)
+                {
+                    this.lockSlim.ExitWriteLock();
+                }
+            }
             return ret;
         }
 
@@ -178,7 +190,7 @@ namespace HandyProcess
                 info = "插入失败,已存在。";
                 return false;
             }
-            if (Insert(data, code)<0)
+            if (Insert(data, code)==-2)
             {
                 info = "插入失败," + Message;
                 return false;
@@ -352,7 +364,10 @@ namespace HandyProcess
             }
             finally
             {
-                this.lockSlim.ExitWriteLock();
+                if (this.lockSlim.IsWriteLockHeld)
+                {
+                    this.lockSlim.ExitWriteLock();
+                }
             }
         }
         //重新加载一下数据
@@ -376,7 +391,7 @@ namespace HandyProcess
                     File.Delete(this.filePath);
                 }
                 // The write lock covers recreating the stream and writing every line, and the
-                // finally block releases it.
+                // finally block releases it when it was taken.
                 this.lockSlim.EnterWriteLock();
                 this.fileStream=new TextFileStream(this.filePath,FileMode.OpenOrCreate,FileAccess.ReadWrite);
                 foreach (string dt in this.codeArrayList)
@@ -394,7 +409,10 @@ namespace HandyProcess
             }
             finally
             {
-                this.lockSlim.ExitWriteLock();
+                if (this.lockSlim.IsWriteLockHeld)
+                {
+                    this.lockSlim.ExitWriteLock();
+                }
             }
             return ret;
         }

@@ -137,6 +137,17 @@ namespace HandyProcess
                 Message = ex.Message;
                 flag = false;
             }
+            finally
+            {
+                if (lockSlim.IsReadLockHeld)
+                {
+                    lockSlim.ExitReadLock();
+                }
+                if (lockSlim.IsWriteLockHeld)
+                {
+                    lockSlim.ExitWriteLock();
+                }
+            }
             return flag;
         }
 
@@ -186,7 +197,7 @@ namespace HandyProcess
                 info = "插入失败,已存在。";
                 return false;
             }
-            else if (this.Insert(data, index) < 0)
+            else if (this.Insert(data, index) == -2)
             {
                 info = $"插入失败,{Message}";
                 return false;
@@ -307,8 +318,7 @@ namespace HandyProcess
                     result = index;
                 }else if (save)
                 {
-                    result = -1;
-                    Insert(data, index);
+                    result = Insert(data, index) == -2 ? -2 : -1;
                 }
                 else if(this.tempArrayList.Contains(data))
                 {
@@ -434,7 +444,10 @@ namespace HandyProcess
             }
             finally
             {
-                lockSlim.ExitWriteLock();
+                if (lockSlim.IsWriteLockHeld)
+                {
+                    lockSlim.ExitWriteLock();
+                }
             }
         }
 
