@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DSkin.Controls;
+using HandyToolkit;
 using HandyProcess.Enums;
 using HandyProcess.Properties;
 using Xunit;
@@ -266,6 +268,56 @@ namespace HandyProcess.Tests
             }
             Assert.Equal("admin", Assert.Single(DataManager.Instance.DbManager.Select<WorkUserModel>()).Username);
             Assert.True(DataManager.Instance.LoginCheck("admin", "123456", out _));
+        }
+
+        /// <summary> Makes WorkData.db skip each insert or update of a table without an error, as a write that changes no row. </summary>
+        private static void IgnoreWrites(string table, string write)
+        {
+            Type connection = Assembly.Load(typeof(DBManager).Assembly.GetReferencedAssemblies().Single(a => a.Name == "Mono.Data.Sqlite")).GetType("Mono.Data.Sqlite.SqliteConnection");
+            using (var conn = (IDbConnection)Activator.CreateInstance(connection, "Data Source=" + FileHelpers.GetAbsolutePath("WorkData.db")))
+            using (var cmd = conn.CreateCommand())
+            {
+                conn.Open();
+                cmd.CommandText = $"CREATE TRIGGER ignored BEFORE {write} ON {table} BEGIN SELECT RAISE(IGNORE); END";
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        [Theory]
+        [InlineData("ProductModel", "INSERT", "添加失败！")]
+        [InlineData("ProductModel", "UPDATE", "修改失败！")]
+        [InlineData("WorkTeamModel", "INSERT", "添加失败！")]
+        [InlineData("WorkTeamModel", "UPDATE", "修改失败！")]
+        [InlineData("WorkUserModel", "INSERT", "添加失败！")]
+        [InlineData("WorkUserModel", "UPDATE", "修改失败！")]
+        public void DialogsWhoseWriteChangesNoRowSaySoAndStayOpen(string table, string write, string message)
+        {
+            DataManager.Instance.Insert(new ProductModel { Id = "P001", Name = "精盐", PackageSize = "500g", RelationPackages = "10:1" });
+            DataManager.Instance.Insert(new WorkTeamModel { Id = "T01", Name = "早班", Member = "李", Duration = "8h" });
+            IgnoreWrites(table, write);
+            bool insert = write == "INSERT";
+            Form form;
+            string[] fields;
+            if (table == "ProductModel")
+            {
+                form = insert ? new ProductInsertForm() : (Form)new ProductModifyForm(new ProductModel { Id = "P001" });
+                fields = new[] { "dTextBoxId", insert ? "P002" : "P001", "dTextBoxName", "粗盐", "dTextBoxPackageSize", "1kg", "dTextBoxRelationPackages", "10:1" };
+            }
+            else if (table == "WorkTeamModel")
+            {
+                form = insert ? new TeamInsertForm() : (Form)new TeamModifyForm(new WorkTeamModel { Id = "T01" });
+                fields = new[] { "dTextBoxId", insert ? "T02" : "T01", "dTextBoxName", "夜班", "dTextBoxMember", "赵", "dTextBoxDuration", "4h" };
+            }
+            else
+            {
+                form = insert ? new UserInsertForm() : (Form)new UserModifyForm(new WorkUserModel { Username = "admin", Authority = 1 });
+                fields = insert ? new[] { "dTextBoxUsername", "op1", "dTextBoxPassword", "pw" } : new[] { "dTextBoxUsername", "admin", "dTextBoxOldPassword", "123456", "dTextBoxNewPassword", "pw" };
+            }
+            using (form)
+            {
+                Assert.Contains(message, Save(form, fields));
+                Assert.Equal(DialogResult.None, form.DialogResult);
+            }
         }
     }
 }

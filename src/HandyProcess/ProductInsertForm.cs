@@ -60,6 +60,11 @@ namespace HandyProcess
             {
                 MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            else
+            {
+                MessageBoxTips.Show("添加失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
 
             this.DialogResult = DialogResult.OK;
         }

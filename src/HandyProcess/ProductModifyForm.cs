@@ -76,6 +76,11 @@ namespace HandyProcess
             {
                 MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
             }
+            else
+            {
+                MessageBoxTips.Show("修改失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+                return;
+            }
             this.DialogResult = DialogResult.OK;
         }
         private void DButtonCancel_Click(object sender, EventArgs e)

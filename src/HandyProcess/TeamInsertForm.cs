@@ -67,6 +67,11 @@ namespace HandyProcess
             {
                 MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            else
+            {
+                MessageBoxTips.Show("添加失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
             DialogResult = DialogResult.OK;
         }
 

@@ -363,6 +363,11 @@ namespace HandyProcess
             {
                 MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
             }
+            else
+            {
+                MessageBoxTips.Show("添加失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
+                return;
+            }
 
             DialogResult = DialogResult.OK;
         }

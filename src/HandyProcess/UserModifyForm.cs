@@ -68,6 +68,11 @@ namespace HandyProcess
             {
                 MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
+            else
+            {
+                MessageBoxTips.Show("修改失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
 
             DialogResult = DialogResult.OK;
         }
