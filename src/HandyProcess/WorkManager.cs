@@ -113,7 +113,7 @@ namespace HandyProcess
         /// <returns></returns>
         public string GenEncodingPassword(string password, string salt)
         {
-            MD5 md5 = MD5.Create();//实例化一个md5对像
+            using MD5 md5 = MD5.Create();//实例化一个md5对像
             // 加了盐的明文进行Hash加密
             byte[] saltedBytes = Encoding.UTF8.GetBytes(password + salt);
             byte[] hashedBytes = md5.ComputeHash(saltedBytes);
