@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DSkin.Controls;
 using HandyToolkit;
+using Mono.Data.Sqlite;
 using HandyProcess.Enums;
 using HandyProcess.Properties;
 using Xunit;
@@ -273,8 +273,7 @@ namespace HandyProcess.Tests
         /// <summary> Makes WorkData.db skip each insert or update of a table without an error, as a write that changes no row. </summary>
         private static void IgnoreWrites(string table, string write)
         {
-            Type connection = Assembly.Load(typeof(DBManager).Assembly.GetReferencedAssemblies().Single(a => a.Name == "Mono.Data.Sqlite")).GetType("Mono.Data.Sqlite.SqliteConnection");
-            using (var conn = (IDbConnection)Activator.CreateInstance(connection, "Data Source=" + FileHelpers.GetAbsolutePath("WorkData.db")))
+            using (var conn = new SqliteConnection("Data Source=" + FileHelpers.GetAbsolutePath("WorkData.db")))
             using (var cmd = conn.CreateCommand())
             {
                 conn.Open();

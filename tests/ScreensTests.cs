@@ -302,9 +302,9 @@ namespace HandyProcess.Tests
             box.SelectAll();
 
             // Typed as WinForms delivers a key: each character arrives as a WM_CHAR message.
+            MethodInfo wndProc = box.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (char key in "123456789012")
-                box.GetType().GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
+                wndProc.Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)key, IntPtr.Zero) });
 
             Assert.Equal(12345, control.SaveData().IPPort);
             Assert.Equal("12345", box.Text);
