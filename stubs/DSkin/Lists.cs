@@ -45,7 +45,7 @@ namespace DSkin.Controls
         public int ScrollBarWidth { get; set; }
         public bool SmoothScroll { get; set; }
         public bool EnabledFloat { get; set; }
-        public bool Ulmul { get; set; }
+        public bool MultiSelect { get; set; }
         public SelectionModes SelectionMode { get; set; }
         public Color SelectedItemBackColor { get; set; }
         public Color SelectedItemForeColor { get; set; }

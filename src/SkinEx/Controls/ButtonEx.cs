@@ -24,7 +24,7 @@ namespace SkinEx.Controls
             // cleared here as well as on the control itself.
             base.DuiBackgroundRender.Radius = 0;
             base.DuiBackgroundRender.RenderBorders = false;
-            base.DuiBackgroundRender.BorderColor = System.Drawing.Color.DodgerBlue;
+            base.DuiBackgroundRender.BorderColor = Color.DodgerBlue;
             //修改button大小
             this.Size = new Size(85, 35);
             //文字颜色

@@ -24,7 +24,7 @@ namespace SkinEx.Controls
             //设置统一边框颜色
             this.Borders.AllColor= Color.Transparent;
             //设置多选
-            this.Ulmul = true;
+            this.MultiSelect = true;
 
             //设置选择模式
             this.SelectionMode = SelectionModes.One;
