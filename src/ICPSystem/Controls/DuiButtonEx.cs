@@ -41,11 +41,8 @@ namespace ICPSystem.Controls
         /// </summary>
         public Image PressedImage { get; set; }
 
-        /// <summary>
-        /// A public backing value for NormalForeColor. Assigning it directly does not update
-        /// ForeColor.
-        /// </summary>
-        public Color _normalForeColor { get; set; }
+        //默认字颜色
+        private Color _normalForeColor;
         /// <summary>
         /// 默认字颜色
         /// </summary>
@@ -67,10 +64,8 @@ namespace ICPSystem.Controls
         /// </summary>
         public Color PressedForeColor { get; set; }
 
-        /// <summary>
-        /// A backing value for NormalBackColor. Assigning it directly does not change BackColor.
-        /// </summary>
-        public Color _normalBackColor { get; set; }
+        //默认背景颜色
+        private Color _normalBackColor;
         /// <summary>
         /// 默认背景颜色
         /// </summary>
@@ -92,11 +87,8 @@ namespace ICPSystem.Controls
         /// </summary>
         public Color PressedBackColor { get; set; }
 
-        /// <summary>
-        /// A backing value for NormalBorderColor. Assigning it directly leaves the renderer's
-        /// border color untouched.
-        /// </summary>
-        public Color _normalBorderColor { get; set; }
+        //默认边框颜色
+        private Color _normalBorderColor;
         /// <summary>
         /// 默认边框颜色
         /// </summary>

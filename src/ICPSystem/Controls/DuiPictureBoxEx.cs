@@ -13,7 +13,7 @@ namespace ICPSystem.Controls
     public class DuiPictureBoxEx : DuiPictureBox
     {
         private Image _hoverImage = null;
-        private Image _nromal = null;
+        private Image _normalImage = null;
         /// <summary>
         /// 悬浮图片
         /// </summary>
@@ -27,11 +27,11 @@ namespace ICPSystem.Controls
         /// </summary>
         public Image NormalImage
         {
-            get=>this._nromal;
+            get=>this._normalImage;
             // Setting the normal image shows it immediately.
             set
             {
-                this._nromal=value;
+                this._normalImage=value;
                 this.Image=value;
             }
         }
