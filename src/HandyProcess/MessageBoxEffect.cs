@@ -145,27 +145,27 @@ namespace HandyProcess
             // The picture box is shown even when no image is chosen, so its top-docked strip
             // always takes space above the title.
             this.dPictureBox.Visible = true;
-            // The switch compares the raw enum value, so names that share a value, such as Error,
-            // Hand and Stop at 16, all pick the same picture.
-            switch (Convert.ToInt32((int)icon))
+            // Names that share a value, such as Error, Hand and Stop at 16, all pick the same
+            // picture.
+            switch (icon)
             {
-                case 0:
+                case MessageBoxIcon.None:
                     dPictureBox.BackgroundImage = null;
                     break;
                 //16:错误
-                case 16:
+                case MessageBoxIcon.Error:
                     dPictureBox.BackgroundImage = Properties.Resources.Tips_ErrorZoom;
                     break;
                 //32:疑问
-                case 32:
+                case MessageBoxIcon.Question:
                     dPictureBox.BackgroundImage = Properties.Resources.Tips_QuestionZoom;
                     break;
                 //48:警告
-                case 48:
+                case MessageBoxIcon.Warning:
                     dPictureBox.BackgroundImage = Properties.Resources.Tips_WarningZoom;
                     break;
                 //64:提示
-                case 64:
+                case MessageBoxIcon.Information:
                     dPictureBox.BackgroundImage = Properties.Resources.Tips_InformationZoom;
                     break;
                 // Any value other than the four listed leaves the picture empty.
