@@ -15,13 +15,13 @@ namespace HandyProcess
         public ManagerForm()
         {
             this.InitializeComponent();
-            this.dComboBoxQueryProduct.DataSource = ((EMasterDataType[])Enum.GetValues(typeof(EMasterDataType)))
+            this.dComboBoxQueryProduct.DataSource = Enum.GetValues(typeof(EMasterDataType))
                 .OfType<Enum>()
                 .Select(x => x.GetDescription())
                 .ToArray();
             this.dComboBoxQueryProduct.SelectedIndex = 0;
 
-            this.dComboBoxQueryWorkTeam.DataSource = ((EMasterDataType[])Enum.GetValues(typeof(EMasterDataType)))
+            this.dComboBoxQueryWorkTeam.DataSource = Enum.GetValues(typeof(EMasterDataType))
                 .OfType<Enum>()
                 .Select(x => x.GetDescription())
                 .ToArray();
@@ -37,13 +37,13 @@ namespace HandyProcess
         public ManagerForm(bool product, bool user, bool team, object settings)
         {
             this.InitializeComponent();
-            this.dComboBoxQueryProduct.DataSource = ((EMasterDataType[])Enum.GetValues(typeof(EMasterDataType)))
+            this.dComboBoxQueryProduct.DataSource = Enum.GetValues(typeof(EMasterDataType))
                 .OfType<Enum>()
                 .Select(x => x.GetDescription())
                 .ToArray();
             this.dComboBoxQueryProduct.SelectedIndex = 0;
 
-            this.dComboBoxQueryWorkTeam.DataSource = ((EMasterDataType[])Enum.GetValues(typeof(EMasterDataType)))
+            this.dComboBoxQueryWorkTeam.DataSource = Enum.GetValues(typeof(EMasterDataType))
                 .OfType<Enum>()
                 .Select(x => x.GetDescription())
                 .ToArray();
