@@ -12,14 +12,14 @@ namespace HandyProcess
             color = color ?? Color.Black;
             control.Invoke(new Action(() =>
             {
-                var r = new DSkinGridListRow();
-                var c = new DSkinGridListCell[values.Length];
+                var row = new DSkinGridListRow();
+                var cells = new DSkinGridListCell[values.Length];
                 for (int i = 0; i < values.Length; i++)
                 {
-                    c[i] = new DSkinGridListCell() { Text = values[i], ForeColor = (Color)color };
+                    cells[i] = new DSkinGridListCell() { Text = values[i], ForeColor = (Color)color };
                 }
-                r.Cells.AddRange(c);
-                control.Rows.Insert(0, r);
+                row.Cells.AddRange(cells);
+                control.Rows.Insert(0, row);
                 if (control.Rows.Count > 1000)
                 {
                     control.Rows.RemoveAt(control.Rows.Count - 1);

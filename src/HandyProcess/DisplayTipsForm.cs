@@ -109,30 +109,30 @@ namespace HandyProcess
             this.BackgroundImage = (Bitmap)bmp.Clone();
             bmp.Dispose();
             this.Refresh();
-            this.index = 0;
+            this.tickCount = 0;
         }
         private void DisplayTipsForm_Load(object sender, EventArgs e)
         {
-            // Load replaces the designer's 1000 ms interval with 100 ms, so with value 10 the form
-            // closes about one second after loading.
+            // Load replaces the designer's 1000 ms interval with 100 ms, so with closeTicks 10 the
+            // form closes about one second after loading.
             this.timerShow.Interval = 100;
             this.timerShow.Enabled = true;
         }
-        int index = 0;
+        int tickCount = 0;
         private Bitmap bmp;
         private Graphics g;
         // The font of calls that give none, made once for all of them.
         static readonly Font tipsFont = new Font("微软雅黑", 24);
-        readonly int value = 10;
+        readonly int closeTicks = 10;
         private void TimerShow_Tick(object sender, EventArgs e)
         {
             // DoEvents lets pending window messages run on each tick.
             System.Windows.Forms.Application.DoEvents();
-            this.index += 1;
-            if (this.index >= this.value)
+            this.tickCount += 1;
+            if (this.tickCount >= this.closeTicks)
             {
                 this.timerShow.Enabled = false;
-                this.index = 0;
+                this.tickCount = 0;
                 this.Close();
             }
         }

@@ -127,9 +127,9 @@ namespace HandyProcess
 
         private void DComboBoxType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var v = (ConnectType)dComboBoxType.SelectedValue;
+            var type = (ConnectType)dComboBoxType.SelectedValue;
 
-            RefereshUI(v);
+            RefereshUI(type);
             if (loaded)
             {
                 SaveDataEvent?.Invoke(SaveData());

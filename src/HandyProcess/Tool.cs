@@ -17,20 +17,20 @@ namespace HandyProcess
         ///<returns></returns>
         public static Image CutImage(Image img, int x, int y, int width, int heigth)
         { 
-            int AX = img.Width;
-            int AY = img.Height;
-            if (x >= AX || y >= AY)
+            int imageWidth = img.Width;
+            int imageHeight = img.Height;
+            if (x >= imageWidth || y >= imageHeight)
             {
                 return img;
             }
 
-            if (x + width > AX)
+            if (x + width > imageWidth)
             {
-                width = (AX - x);
+                width = (imageWidth - x);
             }
-            if (y + heigth > AY)
+            if (y + heigth > imageHeight)
             {
-                heigth = (AY - y);
+                heigth = (imageHeight - y);
             }
             
             try
