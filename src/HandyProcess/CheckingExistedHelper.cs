@@ -32,30 +32,30 @@ namespace HandyProcess
             this.CodeArrayList.Clear();
             this.DataArrayList.Clear();
 
-            string pathString2 = Application.StartupPath + "\\" + this.FILE_NAME;
+            string pathString = Application.StartupPath + "\\" + this.FILE_NAME;
             // OpenOrCreate turns a missing file into an empty record set. The stream stays open,
             // and its position ends where reading stopped, which is where Verify writes next.
-            this.DataFileSW = File.Open(pathString2, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            this.DataFileSW = File.Open(pathString, FileMode.OpenOrCreate, FileAccess.ReadWrite);
             while (true)
             {
                 
                 // Each pass reads one 100-byte slot. DoEvents keeps the window responsive while a
                 // large file loads.
-                byte[] _buff = new byte[MaxLengths];
-                int num = this.DataFileSW.Read(_buff, 0, MaxLengths);
+                byte[] slot = new byte[MaxLengths];
+                int bytesRead = this.DataFileSW.Read(slot, 0, MaxLengths);
                 Application.DoEvents();
-                if (num == 0) 
+                if (bytesRead == 0) 
                 {
                     break;
                 }
                 // The whole slot is decoded, padding included, and then cut at the first carriage
                 // return. A slot with no carriage return, or one starting with it, is skipped and
                 // not counted.
-                string data = Encoding.Default.GetString(_buff, 0, _buff.Length);
-                int num2 = data.IndexOf("\r");
-                if (num2 > 0)
+                string data = Encoding.Default.GetString(slot, 0, slot.Length);
+                int lineEnd = data.IndexOf("\r");
+                if (lineEnd > 0)
                 {
-                    data = data.Substring(0, num2);
+                    data = data.Substring(0, lineEnd);
                     this.DataArrayList.Add(data);
                     this.CodeArrayList.Add(data);
                     this.totalC += 1u;
@@ -110,23 +110,23 @@ namespace HandyProcess
                 else
                 {
                     string data = Data.Substring(0, DataBit);
-                    int num = this.Verify(data, IsNumber, IsReal, IsValid);
-                    if (num == -1)
+                    int status = this.Verify(data, IsNumber, IsReal, IsValid);
+                    if (status == -1)
                     {
                         Info = "条码验证失败，条码重复扫描！";
                         result = true;
                     }
-                    else if (num == -2)
+                    else if (status == -2)
                     {
                         Info = "条码验证失败，未知原因";
                         result = false;
                     }
-                    else if (num == -3)
+                    else if (status == -3)
                     {
                         Info = "条码验证失败，条码只能为数字";
                         result = false;
                     }
-                    else if (num == -4)
+                    else if (status == -4)
                     {
                         Info = "条码验证失败，条码字符非法";
                         result = false;
@@ -164,23 +164,23 @@ namespace HandyProcess
                 else
                 {
                     string data = Data.Substring(0, DataBit);
-                    int num = this.Verify(data, IsNumber, true, IsValid);
-                    if (num == -1)
+                    int status = this.Verify(data, IsNumber, true, IsValid);
+                    if (status == -1)
                     {
                         Info = "条码插入失败，条码重复插入！";
                         result = false;
                     }
-                    else if (num == -2)
+                    else if (status == -2)
                     {
                         Info = "条码插入失败，未知原因";
                         result = false;
                     }
-                    else if (num == -3)
+                    else if (status == -3)
                     {
                         Info = "条码插入失败，条码只能为数字";
                         result = false;
                     }
-                    else if (num == -4)
+                    else if (status == -4)
                     {
                         Info = "条码插入失败，条码字符非法";
                         result = false;
@@ -210,10 +210,9 @@ namespace HandyProcess
             bool result;
             try
             {
-                string[] array = listData;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < listData.Length; i++)
                 {
-                    string text = array[i]?.Length > 98 ? array[i].Substring(0, 98) : array[i];
+                    string text = listData[i]?.Length > 98 ? listData[i].Substring(0, 98) : listData[i];
                     this.DataArrayList.Add(text);
                     this.CodeArrayList.Add(text);
                 }
@@ -240,15 +239,15 @@ namespace HandyProcess
                 for (int i = 0; i < listDe.Count; i++)
                 {
                     string text = listDe[i].ToString();
-                    int num = this.DataArrayList.IndexOf(text);
-                    if (num > -1)
+                    int index = this.DataArrayList.IndexOf(text);
+                    if (index > -1)
                     {
-                        this.DataArrayList.RemoveAt(num);
+                        this.DataArrayList.RemoveAt(index);
                     }
-                    num = this.CodeArrayList.IndexOf(text);
-                    if (num > -1)
+                    index = this.CodeArrayList.IndexOf(text);
+                    if (index > -1)
                     {
-                        this.CodeArrayList.RemoveAt(num);
+                        this.CodeArrayList.RemoveAt(index);
                     }
                 }
                 result = this.SaveFileData();
@@ -271,15 +270,15 @@ namespace HandyProcess
                 for (int i = 0; i < listDe.Length; i++)
                 {
                     string text = listDe[i].ToString();
-                    int num = this.DataArrayList.IndexOf(text);
-                    if (num > -1)
+                    int index = this.DataArrayList.IndexOf(text);
+                    if (index > -1)
                     {
-                        this.DataArrayList.RemoveAt(num);
+                        this.DataArrayList.RemoveAt(index);
                     }
-                    num = this.CodeArrayList.IndexOf(text);
-                    if (num > -1)
+                    index = this.CodeArrayList.IndexOf(text);
+                    if (index > -1)
                     {
-                        this.CodeArrayList.RemoveAt(num);
+                        this.CodeArrayList.RemoveAt(index);
                     }
                 }
                 result = this.SaveFileData();
@@ -298,7 +297,7 @@ namespace HandyProcess
         public bool EmptyCode()
         {
             string pathString = Application.StartupPath + "\\" + this.FILE_NAME;
-            bool flag;
+            bool result;
             try
             {
                 this.Close();
@@ -306,13 +305,13 @@ namespace HandyProcess
                 this.DataArrayList.Clear();
                 this.totalC = 0u;
                 this.Open();
-                flag = true;
+                result = true;
             }
             catch (Exception)
             {
-                flag = false;
+                result = false;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -366,11 +365,11 @@ namespace HandyProcess
                     {
                         text = data;
                     }
-                    bool flag;
-                    // num is the sorted insertion point, which Record reuses so no second search
+                    bool isFound;
+                    // index is the sorted insertion point, which Record reuses so no second search
                     // is needed.
-                    int num = this.Found(text, out flag);
-                    if (flag)
+                    int index = this.Found(text, out isFound);
+                    if (isFound)
                     {
                         result = -1;
                     }
@@ -384,15 +383,15 @@ namespace HandyProcess
                             {
                                 this.CodeArrayList.RemoveAt(0);
                             }
-                            this.Record(text, num);
+                            this.Record(text, index);
                             text += "\r\n";
                             byte[] bytes = Encoding.Default.GetBytes(text);
                             // The slot is zero-filled and then overwritten with the encoded text.
                             // Each record therefore takes exactly MaxLengths bytes, and Open can
                             // read the file back slot by slot.
-                            byte[] array = new byte[MaxLengths];
-                            Array.Copy(bytes, array, bytes.Length);
-                            this.DataFileSW.Write(array, 0, MaxLengths);
+                            byte[] slot = new byte[MaxLengths];
+                            Array.Copy(bytes, slot, bytes.Length);
+                            this.DataFileSW.Write(slot, 0, MaxLengths);
                             // Flushing after each record puts the scan on disk before the call
                             // returns.
                             this.DataFileSW.Flush();
@@ -485,41 +484,41 @@ namespace HandyProcess
             {
                 return -1;
             }
-            int i = 0;
-            int num = this.DataArrayList.Count - 1;
-            int num2 = 0;
-            while (i <= num)
+            int indexStart = 0;
+            int indexEnd = this.DataArrayList.Count - 1;
+            int indexPoint = 0;
+            while (indexStart <= indexEnd)
             {
-                if (data.CompareTo(this.DataArrayList[i]) < 0)
+                if (data.CompareTo(this.DataArrayList[indexStart]) < 0)
                 {
-                    return i;
+                    return indexStart;
                 }
-                if (data.CompareTo(this.DataArrayList[num]) > 0)
+                if (data.CompareTo(this.DataArrayList[indexEnd]) > 0)
                 {
-                    return num + 1;
+                    return indexEnd + 1;
                 }
-                num2 = (i + num) / 2;
-                if (data == this.DataArrayList[num2].ToString())
+                indexPoint = (indexStart + indexEnd) / 2;
+                if (data == this.DataArrayList[indexPoint].ToString())
                 {
                     IsFound = true;
-                    return num2;
+                    return indexPoint;
                 }
-                if (data.CompareTo(this.DataArrayList[num2]) > 0)
+                if (data.CompareTo(this.DataArrayList[indexPoint]) > 0)
                 {
-                    i = num2 + 1;
+                    indexStart = indexPoint + 1;
                 }
                 else
                 {
-                    num = num2 - 1;
+                    indexEnd = indexPoint - 1;
                 }
             }
             // Reached when the bounds cross without an early return; the last midpoint decides
             // which side data goes on.
-            if (data.CompareTo(this.DataArrayList[num2]) < 0)
+            if (data.CompareTo(this.DataArrayList[indexPoint]) < 0)
             {
-                return num2;
+                return indexPoint;
             }
-            return num2 + 1;
+            return indexPoint + 1;
         }
 
         private bool ClearFileData()
@@ -529,8 +528,7 @@ namespace HandyProcess
             {
                 // The lock is taken on the current stream, which is then closed, its file deleted
                 // and replaced by a new empty file at the same path.
-                object obj = this.DataFileSW;
-                lock (obj)
+                lock (this.DataFileSW)
                 {
                     this.DataFileSW.Close();
                     this.DataFileSW = null;
@@ -566,9 +564,9 @@ namespace HandyProcess
                     // carriage return sits at index 0.
                     string text = this.CodeArrayList[i]?.ToString() + "\r\n";
                     byte[] bytes = Encoding.Default.GetBytes(text);
-                    byte[] array = new byte[MaxLengths];
-                    Array.Copy(bytes, array, bytes.Length);
-                    this.DataFileSW.Write(array, 0, MaxLengths);
+                    byte[] slot = new byte[MaxLengths];
+                    Array.Copy(bytes, slot, bytes.Length);
+                    this.DataFileSW.Write(slot, 0, MaxLengths);
                     this.DataFileSW.Flush();
                 }
                 result = true;
