@@ -69,16 +69,16 @@ namespace HandyProcess
                 if (File.Exists(this.filePath))
                 {
                     string[] allLines = this.fileStream.ReadAllLines();
-                    int take = 0;
+                    int start = 0;
                     // Only the newest maxRecords lines are kept. With a cap of 5 and 8 lines,
                     // reading starts at index 3, and retainFile asks for the file to be rewritten
                     // shorter.
                     if (allLines.Length>this.maxRecords)
                     {
-                        take=allLines.Length-this.maxRecords;
+                        start=allLines.Length-this.maxRecords;
                         retainFile=true;
                     }
-                    for (int i = take; i < allLines.Length; i++)
+                    for (int i = start; i < allLines.Length; i++)
                     {
                         // Yields to the message loop every 100 lines so the window stays
                         // responsive during long loads.
@@ -88,11 +88,11 @@ namespace HandyProcess
                         }
                         // Lines are trimmed and blank ones skipped, so both lists hold the same
                         // non-empty codes.
-                        string dt = allLines[i].Trim();
-                        if (dt.Length>0)
+                        string line = allLines[i].Trim();
+                        if (line.Length>0)
                         {
-                            this.dataArrayList.Add(dt);
-                            this.codeArrayList.Add(dt);
+                            this.dataArrayList.Add(line);
+                            this.codeArrayList.Add(line);
                             if (this.codeArrayList.Count>this.maxRecords)
                             {
                                 this.codeArrayList.RemoveAt(0);
@@ -164,13 +164,13 @@ namespace HandyProcess
                 info=$"长度有误,应为{length}位。";
                 return false;
             }
-            int re = Checking(data);
-            if (re>-1)
+            int index = Checking(data);
+            if (index>-1)
             {
                 info="验证通过";
                 return true;
             }
-            if (re==-1)
+            if (index==-1)
             {
                 info="验证未找到";
                 return false;
@@ -184,13 +184,13 @@ namespace HandyProcess
         /// </summary>
         public bool InsertData(string data, out string info)
         {
-            var code = Lookup(data, out bool find);
-            if (find)
+            var index = Lookup(data, out bool found);
+            if (found)
             {
                 info = "插入失败,已存在。";
                 return false;
             }
-            if (Insert(data, code)==-2)
+            if (Insert(data, index)==-2)
             {
                 info = "插入失败," + Message;
                 return false;
@@ -259,10 +259,10 @@ namespace HandyProcess
             int rt;
             try
             {
-                int rs = this.Lookup(data, out bool result);
-                if (result)
+                int index = this.Lookup(data, out bool found);
+                if (found)
                 {
-                    rt=rs;
+                    rt=index;
                 }
                 else
                 {
@@ -277,13 +277,13 @@ namespace HandyProcess
             return rt;
         }
         /// <summary>
-        /// A binary search over the sorted list. On a match it sets result and returns the index;
+        /// A binary search over the sorted list. On a match it sets found and returns the index;
         /// otherwise it returns where data would be inserted, or -1 for an empty list. For example,
         /// with B, D, F and data A, the first bound check returns 0.
         /// </summary>
-        private int Lookup(string data,out bool result)
+        private int Lookup(string data,out bool found)
         {
-            result=false;
+            found=false;
             if (this.dataArrayList.Count<=0)
             {
                 return -1;
@@ -304,7 +304,7 @@ namespace HandyProcess
                 mid=(min+max)/2;
                 if (data==this.dataArrayList[mid].ToString())
                 {
-                    result=true;
+                    found=true;
                     return mid;
                 }
                 if ((data.CompareTo(this.dataArrayList[mid])>0))
@@ -371,15 +371,15 @@ namespace HandyProcess
             }
         }
         //重新加载一下数据
-        private bool Reload(bool flag=false) 
+        private bool Reload(bool clearAll=false) 
         {
             // Rebuilds everything from the scan list: the sorted list is emptied, and the file is
             // deleted and recreated. Each code is then written back and re-added, and the sorted
-            // list is sorted. A true flag clears the scan list first, which empties everything.
+            // list is sorted. A true clearAll clears the scan list first, which empties everything.
             bool ret = false;
             try
             {
-                if (flag)
+                if (clearAll)
                 {
                     this.codeArrayList.Clear();
                 }
@@ -394,17 +394,17 @@ namespace HandyProcess
                 // finally block releases it when it was taken.
                 this.lockSlim.EnterWriteLock();
                 this.fileStream=new TextFileStream(this.filePath,FileMode.OpenOrCreate,FileAccess.ReadWrite);
-                foreach (string dt in this.codeArrayList)
+                foreach (string code in this.codeArrayList)
                 {
-                    this.fileStream?.WriteLine(dt);
-                    this.dataArrayList.Add(dt);
+                    this.fileStream?.WriteLine(code);
+                    this.dataArrayList.Add(code);
                 }
                 this.dataArrayList.Sort();
                 ret=true;
             }
-            catch (Exception invoke)
+            catch (Exception exception)
             {
-                this.Message=invoke.Message;
+                this.Message=exception.Message;
                 ret=false;
             }
             finally

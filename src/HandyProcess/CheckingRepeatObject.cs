@@ -72,7 +72,7 @@ namespace HandyProcess
         /// <returns></returns>
         public bool Loading()
         {
-            bool flag;
+            bool ret;
             var over = false;
             try
             {
@@ -86,23 +86,23 @@ namespace HandyProcess
                 if (File.Exists(filePath))
                 {
                     string[] strArray = this.fileStream.ReadAllLines();
-                    int num = 0;
+                    int start = 0;
                     if (strArray.Length > maxRecords)
                     {
-                        num = strArray.Length - maxRecords;
+                        start = strArray.Length - maxRecords;
                         over = true;
                     }
-                    for (int i = num; i < strArray.Length; i++)
+                    for (int i = start; i < strArray.Length; i++)
                     {
                         if ((i + 1) % 100 == 0)
                         {
                             Application.DoEvents();
                         }
-                        string result = strArray[i].Trim();
-                        if (result.Length > 0)
+                        string line = strArray[i].Trim();
+                        if (line.Length > 0)
                         {
-                            this.dataArrayList.Add(result);
-                            this.codeArrayList.Add(result);
+                            this.dataArrayList.Add(line);
+                            this.codeArrayList.Add(line);
                             if (this.codeArrayList.Count > maxRecords)
                             {
                                 this.codeArrayList.RemoveAt(0);
@@ -130,12 +130,12 @@ namespace HandyProcess
                     this.lockSlim.ExitWriteLock();
                 }
                 /*指示可用*/
-                flag = true;
+                ret = true;
             }
             catch (Exception ex)
             {
                 Message = ex.Message;
-                flag = false;
+                ret = false;
             }
             finally
             {
@@ -148,7 +148,7 @@ namespace HandyProcess
                     lockSlim.ExitWriteLock();
                 }
             }
-            return flag;
+            return ret;
         }
 
         public void Dispose() => this.fileStream?.Dispose();
@@ -168,12 +168,12 @@ namespace HandyProcess
                 info = $"长度有误,应为{length}位。";
                 return false;
             }
-            var flag = Checking(data,save);
-            if (flag>-1)
+            var index = Checking(data,save);
+            if (index>-1)
             {
                 info = "验证失败,已存在";
                 return false;
-            }else if (flag == -1)
+            }else if (index == -1)
             {
                 info = "验证通过";
                 return true;
@@ -454,14 +454,14 @@ namespace HandyProcess
        /// <summary>
        /// 非线程安全方法
        /// </summary>
-       /// <param name="flag">是否完全清除</param>
+       /// <param name="clearAll">是否完全清除</param>
        /// <returns></returns>
-        private bool Reload(bool flag=false)
+        private bool Reload(bool clearAll=false)
         {
             var result = false;
             try
             {
-                if(flag)
+                if(clearAll)
                 codeArrayList.Clear();
                 dataArrayList.Clear();
                 this.fileStream?.Dispose();
