@@ -314,9 +314,9 @@ namespace HandyProcess
 
             return successCount == values.Length;
         }
-        public bool DeleteCode(string[] vaules)
+        public bool DeleteCode(string[] values)
         {
-            if (vaules == null)
+            if (values == null)
             {
                 return false;
             }
@@ -334,7 +334,7 @@ namespace HandyProcess
                     bool rewriteRequired = false;
                     int processedCount = 0;
 
-                    foreach (string value in vaules)
+                    foreach (string value in values)
                     {
                         string data = NormalizeData(value);
                         if (string.IsNullOrEmpty(data))
@@ -358,7 +358,7 @@ namespace HandyProcess
                         RewriteStorageUnsafe();
                     }
 
-                    return processedCount == vaules.Length;
+                    return processedCount == values.Length;
                 }
                 finally
                 {
