@@ -67,12 +67,12 @@ namespace HandyProcess
         /// <summary>
         /// 
         /// </summary>
-        private Thread th1;
+        private Thread printThread;
 
         /// <summary>
         /// 
         /// </summary>
-        private Thread th2;
+        private Thread bindingThread;
         #endregion
 
         #region 定义对外的属性
@@ -330,7 +330,7 @@ namespace HandyProcess
         /// <summary>
         /// 条码打印处理线程
         /// </summary>
-        private void Job1()
+        private void PrintJob()
         {
             int i = 0;
             do
@@ -376,7 +376,7 @@ namespace HandyProcess
         /// <summary>
         /// 条码绑定变码线程
         /// </summary>
-        private void Job2()
+        private void BindingJob()
         {
             do
             {
@@ -463,10 +463,10 @@ namespace HandyProcess
                 if (ret == true)
                 {
                     ExitState = false;
-                    th1 = new Thread(Job1) { IsBackground = true };
-                    th1.Start();
-                    th2 = new Thread(Job2) { IsBackground = true };
-                    th2.Start();
+                    printThread = new Thread(PrintJob) { IsBackground = true };
+                    printThread.Start();
+                    bindingThread = new Thread(BindingJob) { IsBackground = true };
+                    bindingThread.Start();
                 }
                 #endregion
 
@@ -492,8 +492,8 @@ namespace HandyProcess
             ////退出线程
             ExitState = true;
             Application.DoEvents();
-            th1?.Join();
-            th2?.Join();
+            printThread?.Join();
+            bindingThread?.Join();
         }
         #endregion
 
