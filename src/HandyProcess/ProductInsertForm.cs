@@ -48,11 +48,11 @@ namespace HandyProcess
                 Description = dTextBoxDescription.Text
             };
 
-            ProductModel productModelR = DataManager.Instance.SelectProduct(productModel.Id);
+            ProductModel existingProduct = DataManager.Instance.SelectProduct(productModel.Id);
 
-            if (productModelR != null && productModelR.Id != null)
+            if (existingProduct != null && existingProduct.Id != null)
             {
-                MessageBoxTips.Show("代码:" + productModelR.Id + "的产品信息已经存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBoxTips.Show("代码:" + existingProduct.Id + "的产品信息已经存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 

@@ -55,10 +55,10 @@ namespace HandyProcess
                 Remarks = this.dTextBoxRemarks.Text
             };
 
-            WorkTeamModel tempModel = DataManager.Instance.SelectWorkTeam(model.Id);
-            if (tempModel != null && tempModel.Id != null)
+            WorkTeamModel existingTeam = DataManager.Instance.SelectWorkTeam(model.Id);
+            if (existingTeam != null && existingTeam.Id != null)
             {
-                MessageBoxTips.Show("代码:" + tempModel.Id + "的班组信息已经存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBoxTips.Show("代码:" + existingTeam.Id + "的班组信息已经存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 

@@ -309,7 +309,7 @@ namespace HandyProcess
             this.NormalBox.ToolTip = "还原";
             this.ShowInTaskbar = false;
             this.Text = "增加用户";
-            this.Load += new System.EventHandler(this.TeamInsertForm_Load);
+            this.Load += new System.EventHandler(this.UserInsertForm_Load);
             this.dPanelForm.ResumeLayout(false);
             this.dPanelForm.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dComboBoxAuthority.InnerListBox)).EndInit();
@@ -319,7 +319,7 @@ namespace HandyProcess
 
         #endregion 窗体代码
 
-        private void TeamInsertForm_Load(object sender, EventArgs e)
+        private void UserInsertForm_Load(object sender, EventArgs e)
         {
             if (this.Owner != null)
             {
@@ -341,19 +341,19 @@ namespace HandyProcess
                 MessageBoxTips.Show("请正确填写用户信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
                 return;
             }
-            var tempPSalt = DataManager.Instance.GetPasswordSalt();
+            var salt = DataManager.Instance.GetPasswordSalt();
             WorkUserModel workUser = new WorkUserModel()
             {
                 Username = dTextBoxUsername.Text,
-                Password = DataManager.Instance.GenEncodingPassword(dTextBoxPassword.Text, tempPSalt),
+                Password = DataManager.Instance.GenEncodingPassword(dTextBoxPassword.Text, salt),
                 Authority = dComboBoxAuthority.SelectedIndex,
                 Status = dCheckBoxStatus.Checked,
-                Salt = tempPSalt
+                Salt = salt
             };
-            var workUserTemp = DataManager.Instance.SelectWorkUser(workUser.Username);
-            if (workUserTemp != null && workUserTemp.Username != null)
+            var existingUser = DataManager.Instance.SelectWorkUser(workUser.Username);
+            if (existingUser != null && existingUser.Username != null)
             {
-                MessageBoxTips.Show("用户名:" + workUserTemp.Username + "的用户信息已经存在！", "消 息", MessageBoxButtons.OK,
+                MessageBoxTips.Show("用户名:" + existingUser.Username + "的用户信息已经存在！", "消 息", MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk, -1);
                 return;
             }

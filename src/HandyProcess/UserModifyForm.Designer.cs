@@ -317,7 +317,7 @@ namespace HandyProcess
             this.NormalBox.ToolTip = "还原";
             this.ShowInTaskbar = false;
             this.Text = "修改用户";
-            this.Load += new System.EventHandler(this.TeamInsertForm_Load);
+            this.Load += new System.EventHandler(this.UserModifyForm_Load);
             this.dPanelForm.ResumeLayout(false);
             this.dPanelForm.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.dComboBoxAuthority.InnerListBox)).EndInit();

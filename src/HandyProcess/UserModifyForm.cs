@@ -20,7 +20,7 @@ namespace HandyProcess
             dCheckBoxStatus.Checked = info.Status;
         }
 
-        private void TeamInsertForm_Load(object sender, EventArgs e)
+        private void UserModifyForm_Load(object sender, EventArgs e)
         {
             if (Owner != null)
             {
@@ -42,19 +42,19 @@ namespace HandyProcess
                 return;
             }
 
-            WorkUserModel todo = DataManager.Instance.SelectWorkUser(dTextBoxUsername.Text);
-            if (todo != null && todo.Username != null)
+            WorkUserModel user = DataManager.Instance.SelectWorkUser(dTextBoxUsername.Text);
+            if (user != null && user.Username != null)
             {
-                if (todo.Password != DataManager.Instance.GenEncodingPassword(dTextBoxOldPassword.Text, todo.Salt))
+                if (user.Password != DataManager.Instance.GenEncodingPassword(dTextBoxOldPassword.Text, user.Salt))
                 {
                     MessageBoxTips.Show("用户旧密码不正确！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
                 }
 
-                todo.Username = dTextBoxUsername.Text;
-                todo.Password = DataManager.Instance.GenEncodingPassword(dTextBoxNewPassword.Text, todo.Salt);
-                todo.Authority = dComboBoxAuthority.SelectedIndex;
-                todo.Status = dCheckBoxStatus.Checked;
+                user.Username = dTextBoxUsername.Text;
+                user.Password = DataManager.Instance.GenEncodingPassword(dTextBoxNewPassword.Text, user.Salt);
+                user.Authority = dComboBoxAuthority.SelectedIndex;
+                user.Status = dCheckBoxStatus.Checked;
             }
             else
             {
@@ -62,9 +62,9 @@ namespace HandyProcess
                 return;
             }
 
-            DataManager.Instance.SelectWorkUser(todo.Username);
+            DataManager.Instance.SelectWorkUser(user.Username);
 
-            if (DataManager.Instance.Update(todo))
+            if (DataManager.Instance.Update(user))
             {
                 MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
