@@ -17,9 +17,9 @@ namespace HandyProcess
         private System.ComponentModel.IContainer components = null;
 
         private DSkinPanel dPanelForm;
-        private DSkinLabel dLabelMember;
-        private DSkinLabel dLabelName;
-        private DSkinLabel dLabelId;
+        private DSkinLabel dLabelAuthority;
+        private DSkinLabel dLabelPassword;
+        private DSkinLabel dLabelUsername;
         private DSkinTextBox dTextBoxPassword;
         private DSkinTextBox dTextBoxUsername;
         private DSkinPanel dPanel;
@@ -52,9 +52,9 @@ namespace HandyProcess
             this.dPanelForm = new DSkin.Controls.DSkinPanel();
             this.dCheckBoxStatus = new DSkin.Controls.DSkinCheckBox();
             this.dComboBoxAuthority = new DSkin.Controls.DSkinComboBox();
-            this.dLabelMember = new DSkin.Controls.DSkinLabel();
-            this.dLabelName = new DSkin.Controls.DSkinLabel();
-            this.dLabelId = new DSkin.Controls.DSkinLabel();
+            this.dLabelAuthority = new DSkin.Controls.DSkinLabel();
+            this.dLabelPassword = new DSkin.Controls.DSkinLabel();
+            this.dLabelUsername = new DSkin.Controls.DSkinLabel();
             this.dTextBoxPassword = new DSkin.Controls.DSkinTextBox();
             this.dTextBoxUsername = new DSkin.Controls.DSkinTextBox();
             this.dPanel = new DSkin.Controls.DSkinPanel();
@@ -70,9 +70,9 @@ namespace HandyProcess
             this.dPanelForm.BackColor = System.Drawing.Color.Transparent;
             this.dPanelForm.Controls.Add(this.dCheckBoxStatus);
             this.dPanelForm.Controls.Add(this.dComboBoxAuthority);
-            this.dPanelForm.Controls.Add(this.dLabelMember);
-            this.dPanelForm.Controls.Add(this.dLabelName);
-            this.dPanelForm.Controls.Add(this.dLabelId);
+            this.dPanelForm.Controls.Add(this.dLabelAuthority);
+            this.dPanelForm.Controls.Add(this.dLabelPassword);
+            this.dPanelForm.Controls.Add(this.dLabelUsername);
             this.dPanelForm.Controls.Add(this.dTextBoxPassword);
             this.dPanelForm.Controls.Add(this.dTextBoxUsername);
             this.dPanelForm.Dock = System.Windows.Forms.DockStyle.Top;
@@ -158,32 +158,32 @@ namespace HandyProcess
             this.dComboBoxAuthority.ToolStripDropDown.WhereIsResizeGrid = DSkin.ResizeGridLocation.BottomRight;
             this.dComboBoxAuthority.ValueMember = null;
             // 
-            // dLabelMember
+            // dLabelAuthority
             // 
-            this.dLabelMember.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dLabelMember.Location = new System.Drawing.Point(5, 118);
-            this.dLabelMember.Name = "dLabelMember";
-            this.dLabelMember.Size = new System.Drawing.Size(88, 24);
-            this.dLabelMember.TabIndex = 19;
-            this.dLabelMember.Text = "用户权限：";
+            this.dLabelAuthority.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelAuthority.Location = new System.Drawing.Point(5, 118);
+            this.dLabelAuthority.Name = "dLabelAuthority";
+            this.dLabelAuthority.Size = new System.Drawing.Size(88, 24);
+            this.dLabelAuthority.TabIndex = 19;
+            this.dLabelAuthority.Text = "用户权限：";
             // 
-            // dLabelName
+            // dLabelPassword
             // 
-            this.dLabelName.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dLabelName.Location = new System.Drawing.Point(5, 68);
-            this.dLabelName.Name = "dLabelName";
-            this.dLabelName.Size = new System.Drawing.Size(88, 24);
-            this.dLabelName.TabIndex = 19;
-            this.dLabelName.Text = "用户密码：";
+            this.dLabelPassword.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelPassword.Location = new System.Drawing.Point(5, 68);
+            this.dLabelPassword.Name = "dLabelPassword";
+            this.dLabelPassword.Size = new System.Drawing.Size(88, 24);
+            this.dLabelPassword.TabIndex = 19;
+            this.dLabelPassword.Text = "用户密码：";
             // 
-            // dLabelId
+            // dLabelUsername
             // 
-            this.dLabelId.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dLabelId.Location = new System.Drawing.Point(21, 18);
-            this.dLabelId.Name = "dLabelId";
-            this.dLabelId.Size = new System.Drawing.Size(72, 24);
-            this.dLabelId.TabIndex = 19;
-            this.dLabelId.Text = "用户名：";
+            this.dLabelUsername.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelUsername.Location = new System.Drawing.Point(21, 18);
+            this.dLabelUsername.Name = "dLabelUsername";
+            this.dLabelUsername.Size = new System.Drawing.Size(72, 24);
+            this.dLabelUsername.TabIndex = 19;
+            this.dLabelUsername.Text = "用户名：";
             // 
             // dTextBoxPassword
             // 

@@ -31,10 +31,10 @@ namespace HandyProcess
             this.dPanelForm = new DSkin.Controls.DSkinPanel();
             this.dCheckBoxStatus = new DSkin.Controls.DSkinCheckBox();
             this.dComboBoxAuthority = new DSkin.Controls.DSkinComboBox();
-            this.dLabelMember = new DSkin.Controls.DSkinLabel();
-            this.dSkinLabel1 = new DSkin.Controls.DSkinLabel();
-            this.dLabelName = new DSkin.Controls.DSkinLabel();
-            this.dLabelId = new DSkin.Controls.DSkinLabel();
+            this.dLabelAuthority = new DSkin.Controls.DSkinLabel();
+            this.dLabelNewPassword = new DSkin.Controls.DSkinLabel();
+            this.dLabelOldPassword = new DSkin.Controls.DSkinLabel();
+            this.dLabelUsername = new DSkin.Controls.DSkinLabel();
             this.dTextBoxNewPassword = new DSkin.Controls.DSkinTextBox();
             this.dTextBoxOldPassword = new DSkin.Controls.DSkinTextBox();
             this.dTextBoxUsername = new DSkin.Controls.DSkinTextBox();
@@ -52,10 +52,10 @@ namespace HandyProcess
             this.dPanelForm.Borders.BottomColor = System.Drawing.Color.Silver;
             this.dPanelForm.Controls.Add(this.dCheckBoxStatus);
             this.dPanelForm.Controls.Add(this.dComboBoxAuthority);
-            this.dPanelForm.Controls.Add(this.dLabelMember);
-            this.dPanelForm.Controls.Add(this.dSkinLabel1);
-            this.dPanelForm.Controls.Add(this.dLabelName);
-            this.dPanelForm.Controls.Add(this.dLabelId);
+            this.dPanelForm.Controls.Add(this.dLabelAuthority);
+            this.dPanelForm.Controls.Add(this.dLabelNewPassword);
+            this.dPanelForm.Controls.Add(this.dLabelOldPassword);
+            this.dPanelForm.Controls.Add(this.dLabelUsername);
             this.dPanelForm.Controls.Add(this.dTextBoxNewPassword);
             this.dPanelForm.Controls.Add(this.dTextBoxOldPassword);
             this.dPanelForm.Controls.Add(this.dTextBoxUsername);
@@ -142,41 +142,41 @@ namespace HandyProcess
             this.dComboBoxAuthority.ToolStripDropDown.WhereIsResizeGrid = DSkin.ResizeGridLocation.RightBottom;
             this.dComboBoxAuthority.ValueMember = null;
             // 
-            // dLabelMember
+            // dLabelAuthority
             // 
-            this.dLabelMember.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dLabelMember.Location = new System.Drawing.Point(5, 168);
-            this.dLabelMember.Name = "dLabelMember";
-            this.dLabelMember.Size = new System.Drawing.Size(88, 24);
-            this.dLabelMember.TabIndex = 19;
-            this.dLabelMember.Text = "用户权限：";
+            this.dLabelAuthority.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelAuthority.Location = new System.Drawing.Point(5, 168);
+            this.dLabelAuthority.Name = "dLabelAuthority";
+            this.dLabelAuthority.Size = new System.Drawing.Size(88, 24);
+            this.dLabelAuthority.TabIndex = 19;
+            this.dLabelAuthority.Text = "用户权限：";
             // 
-            // dSkinLabel1
+            // dLabelNewPassword
             // 
-            this.dSkinLabel1.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dSkinLabel1.Location = new System.Drawing.Point(21, 118);
-            this.dSkinLabel1.Name = "dSkinLabel1";
-            this.dSkinLabel1.Size = new System.Drawing.Size(72, 24);
-            this.dSkinLabel1.TabIndex = 19;
-            this.dSkinLabel1.Text = "新密码：";
+            this.dLabelNewPassword.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelNewPassword.Location = new System.Drawing.Point(21, 118);
+            this.dLabelNewPassword.Name = "dLabelNewPassword";
+            this.dLabelNewPassword.Size = new System.Drawing.Size(72, 24);
+            this.dLabelNewPassword.TabIndex = 19;
+            this.dLabelNewPassword.Text = "新密码：";
             // 
-            // dLabelName
+            // dLabelOldPassword
             // 
-            this.dLabelName.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dLabelName.Location = new System.Drawing.Point(21, 68);
-            this.dLabelName.Name = "dLabelName";
-            this.dLabelName.Size = new System.Drawing.Size(72, 24);
-            this.dLabelName.TabIndex = 19;
-            this.dLabelName.Text = "旧密码：";
+            this.dLabelOldPassword.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelOldPassword.Location = new System.Drawing.Point(21, 68);
+            this.dLabelOldPassword.Name = "dLabelOldPassword";
+            this.dLabelOldPassword.Size = new System.Drawing.Size(72, 24);
+            this.dLabelOldPassword.TabIndex = 19;
+            this.dLabelOldPassword.Text = "旧密码：";
             // 
-            // dLabelId
+            // dLabelUsername
             // 
-            this.dLabelId.Font = new System.Drawing.Font("微软雅黑", 12F);
-            this.dLabelId.Location = new System.Drawing.Point(21, 18);
-            this.dLabelId.Name = "dLabelId";
-            this.dLabelId.Size = new System.Drawing.Size(72, 24);
-            this.dLabelId.TabIndex = 19;
-            this.dLabelId.Text = "用户名：";
+            this.dLabelUsername.Font = new System.Drawing.Font("微软雅黑", 12F);
+            this.dLabelUsername.Location = new System.Drawing.Point(21, 18);
+            this.dLabelUsername.Name = "dLabelUsername";
+            this.dLabelUsername.Size = new System.Drawing.Size(72, 24);
+            this.dLabelUsername.TabIndex = 19;
+            this.dLabelUsername.Text = "用户名：";
             // 
             // dTextBoxNewPassword
             // 
@@ -328,9 +328,9 @@ namespace HandyProcess
 
         #endregion
         private DSkin.Controls.DSkinPanel dPanelForm;
-        private DSkin.Controls.DSkinLabel dLabelMember;
-        private DSkin.Controls.DSkinLabel dLabelName;
-        private DSkin.Controls.DSkinLabel dLabelId;
+        private DSkin.Controls.DSkinLabel dLabelAuthority;
+        private DSkin.Controls.DSkinLabel dLabelOldPassword;
+        private DSkin.Controls.DSkinLabel dLabelUsername;
         private DSkin.Controls.DSkinTextBox dTextBoxOldPassword;
         private DSkin.Controls.DSkinTextBox dTextBoxUsername;
         private DSkin.Controls.DSkinPanel dPanel;
@@ -338,7 +338,7 @@ namespace HandyProcess
         private DSkin.Controls.DSkinButton dButtonSave;
         private DSkin.Controls.DSkinComboBox dComboBoxAuthority;
         private DSkin.Controls.DSkinCheckBox dCheckBoxStatus;
-        private DSkin.Controls.DSkinLabel dSkinLabel1;
+        private DSkin.Controls.DSkinLabel dLabelNewPassword;
         private DSkin.Controls.DSkinTextBox dTextBoxNewPassword;
     }
 }
