@@ -110,8 +110,8 @@ namespace HandyProcess
         {
             comboBox.Items.Clear();
 
-            List<WorkTeamModel> products = dbManager.Select<WorkTeamModel>(strWhere);
-            foreach (WorkTeamModel item in products)
+            List<WorkTeamModel> teams = dbManager.Select<WorkTeamModel>(strWhere);
+            foreach (WorkTeamModel item in teams)
             {
                 if (display == 1)
                     comboBox.Items.Add(item.Id + " " + item.Name);
@@ -140,9 +140,9 @@ namespace HandyProcess
             }
             return true;
         }
-        public bool Insert(WorkTeamModel product) { return dbManager.Insert(product) > 0; }
+        public bool Insert(WorkTeamModel workTeam) { return dbManager.Insert(workTeam) > 0; }
         public bool Insert(List<WorkTeamModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(WorkTeamModel product) { return dbManager.Update(product, (object)new { product.Id }) > 0; }
+        public bool Update(WorkTeamModel workTeam) { return dbManager.Update(workTeam, (object)new { workTeam.Id }) > 0; }
 
         public WorkTeamModel SelectWorkTeam(string id) { return dbManager.Instance.Select<WorkTeamModel>().Where(a => a.Id == id).ToOne(); }
         public bool DeleteWorkTeam(string id = "")
@@ -189,9 +189,9 @@ namespace HandyProcess
             }
             return true;
         }
-        public bool Insert(DealerModel product) { return dbManager.Insert(product) > 0; }
+        public bool Insert(DealerModel dealer) { return dbManager.Insert(dealer) > 0; }
         public bool Insert(List<DealerModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(DealerModel product) { return dbManager.Update(product, (object)new { product.Id }) > 0; }
+        public bool Update(DealerModel dealer) { return dbManager.Update(dealer, (object)new { dealer.Id }) > 0; }
 
         public DealerModel SelectDealer(string id) { return dbManager.Instance.Select<DealerModel>().Where(a => a.Id == id).ToOne(); }
         public bool DeleteDealer(string id = "")
@@ -215,8 +215,8 @@ namespace HandyProcess
             if (user != null && user.Username != null)
             {
                 //验证用户
-                string pd = GenEncodingPassword(password, user.Salt);
-                if (pd == user.Password)
+                string encodedPassword = GenEncodingPassword(password, user.Salt);
+                if (encodedPassword == user.Password)
                 {
                     message = "验证成功";
                     return true;
@@ -260,9 +260,9 @@ namespace HandyProcess
             }
         }
 
-        public bool Insert(WorkUserModel product) { return dbManager.Insert(product) > 0; }
+        public bool Insert(WorkUserModel workUser) { return dbManager.Insert(workUser) > 0; }
         public bool Insert(List<WorkUserModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(WorkUserModel product) { return dbManager.Update(product, (object)new { product.Username }) > 0; }
+        public bool Update(WorkUserModel workUser) { return dbManager.Update(workUser, (object)new { workUser.Username }) > 0; }
         public WorkUserModel SelectWorkUser(string username) { return dbManager.Instance.Select<WorkUserModel>().Where(a => a.Username == username).ToOne(); }
         public bool DeleteWorkUser(string username = "")
         {

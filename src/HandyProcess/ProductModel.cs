@@ -70,7 +70,7 @@ namespace HandyProcess
             if (comboBox.DropDownStyle != ComboBoxStyle.DropDownList)
             {
                 comboBox.DropDownHeight = 350; //设置下拉列表显示选项数量
-                comboBox.TextUpdate += ComboBox_Supervision_TextUpdate; //连接事件
+                comboBox.TextUpdate += ProductComboBox_TextUpdate; //连接事件
             }
 
             return true;
@@ -79,7 +79,7 @@ namespace HandyProcess
         /// <summary> 输入文字时按编号或品名筛选商品列表 </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void ComboBox_Supervision_TextUpdate(object sender, EventArgs e)
+        private void ProductComboBox_TextUpdate(object sender, EventArgs e)
         {
             var comboBox = sender as ComboBox;
             if (comboBox.Text != null && comboBox.Text != "")

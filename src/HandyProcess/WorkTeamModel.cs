@@ -59,7 +59,7 @@ namespace HandyProcess
             if (comboBox.DropDownStyle != ComboBoxStyle.DropDownList)
             {
                 comboBox.DropDownHeight = 350; //设置下拉列表显示选项数量
-                comboBox.TextUpdate += ComboBox_TextUpdate; //连接事件
+                comboBox.TextUpdate += WorkTeamComboBox_TextUpdate; //连接事件
             }
 
             return true;
@@ -68,7 +68,7 @@ namespace HandyProcess
         /// <summary> 输入文字时按编号或名称筛选工序列表 </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void ComboBox_TextUpdate(object sender, EventArgs e)
+        private void WorkTeamComboBox_TextUpdate(object sender, EventArgs e)
         {
             var comboBox = sender as ComboBox;
             if (comboBox.Text != null && comboBox.Text != "")
@@ -89,11 +89,11 @@ namespace HandyProcess
         /// <summary>
         /// 添加单个工序信息
         /// </summary>
-        /// <param name="product"></param>
+        /// <param name="workTeam"></param>
         /// <returns></returns>
-        public bool Insert(WorkTeamModel product)
+        public bool Insert(WorkTeamModel workTeam)
         {
-            return dbManager.Insert<WorkTeamModel>(product) > 0;
+            return dbManager.Insert<WorkTeamModel>(workTeam) > 0;
         }
 
         /// <summary>
@@ -109,11 +109,11 @@ namespace HandyProcess
         /// <summary>
         /// 修改工序信息
         /// </summary>
-        /// <param name="product"></param>
+        /// <param name="workTeam"></param>
         /// <returns></returns>
-        public bool Update(WorkTeamModel product)
+        public bool Update(WorkTeamModel workTeam)
         {
-            return dbManager.Update(product, new { product.Id }) > 0;
+            return dbManager.Update(workTeam, new { workTeam.Id }) > 0;
         }
 
         /// <summary>

@@ -31,11 +31,11 @@ namespace HandyProcess
     public partial class WorkManager
     {
         /// <summary> 添加用户 </summary>
-        /// <param name="product"></param>
+        /// <param name="workUser"></param>
         /// <returns></returns>
-        public bool Insert(WorkUserModel product)
+        public bool Insert(WorkUserModel workUser)
         {
-            return dbManager.Insert<WorkUserModel>(product) > 0;
+            return dbManager.Insert<WorkUserModel>(workUser) > 0;
         }
 
         /// <summary> 添加多个用户 </summary>
@@ -47,11 +47,11 @@ namespace HandyProcess
         }
 
         /// <summary> 修改用户信息 </summary>
-        /// <param name="product"></param>
+        /// <param name="workUser"></param>
         /// <returns></returns>
-        public bool Update(WorkUserModel product)
+        public bool Update(WorkUserModel workUser)
         {
-            return dbManager.Update(product, new { product.Username }) > 0;
+            return dbManager.Update(workUser, new { workUser.Username }) > 0;
         }
 
         /// <summary> 查找用户详细信息 </summary>
