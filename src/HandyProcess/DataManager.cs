@@ -18,7 +18,7 @@ namespace HandyProcess
             get 
             {
                 if (instance == null)
-                    instance = new DataManager((FileHelpers.GetAbsolutePath("WorkData.db")));
+                    instance = new DataManager(FileHelpers.GetAbsolutePath("WorkData.db"));
                 return instance;
             }
             set
@@ -93,7 +93,7 @@ namespace HandyProcess
         }
         public bool Insert(ProductModel product) { return dbManager.Insert(product) > 0; }
         public bool Insert(List<ProductModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(ProductModel product) { return dbManager.Update(product, (object)new { product.Id }) > 0; }
+        public bool Update(ProductModel product) { return dbManager.Update(product, new { product.Id }) > 0; }
 
         public ProductModel SelectProduct(string id) { return dbManager.Instance.Select<ProductModel>().Where(a => a.Id == id).ToOne(); }
         public bool DeleteProduct(string id = "")
@@ -142,7 +142,7 @@ namespace HandyProcess
         }
         public bool Insert(WorkTeamModel workTeam) { return dbManager.Insert(workTeam) > 0; }
         public bool Insert(List<WorkTeamModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(WorkTeamModel workTeam) { return dbManager.Update(workTeam, (object)new { workTeam.Id }) > 0; }
+        public bool Update(WorkTeamModel workTeam) { return dbManager.Update(workTeam, new { workTeam.Id }) > 0; }
 
         public WorkTeamModel SelectWorkTeam(string id) { return dbManager.Instance.Select<WorkTeamModel>().Where(a => a.Id == id).ToOne(); }
         public bool DeleteWorkTeam(string id = "")
@@ -191,7 +191,7 @@ namespace HandyProcess
         }
         public bool Insert(DealerModel dealer) { return dbManager.Insert(dealer) > 0; }
         public bool Insert(List<DealerModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(DealerModel dealer) { return dbManager.Update(dealer, (object)new { dealer.Id }) > 0; }
+        public bool Update(DealerModel dealer) { return dbManager.Update(dealer, new { dealer.Id }) > 0; }
 
         public DealerModel SelectDealer(string id) { return dbManager.Instance.Select<DealerModel>().Where(a => a.Id == id).ToOne(); }
         public bool DeleteDealer(string id = "")
@@ -207,7 +207,7 @@ namespace HandyProcess
         private WorkUserModel user;
         public bool? UserStatus => user?.Status;
         public string Username => user?.Username;
-        public EMasterUserType Authority => (EMasterUserType)(user.Authority);
+        public EMasterUserType Authority => (EMasterUserType)user.Authority;
 
         public bool LoginCheck(string username, string password, out string message)
         {
@@ -262,7 +262,7 @@ namespace HandyProcess
 
         public bool Insert(WorkUserModel workUser) { return dbManager.Insert(workUser) > 0; }
         public bool Insert(List<WorkUserModel> list) { return dbManager.Insert(list) > 0; }
-        public bool Update(WorkUserModel workUser) { return dbManager.Update(workUser, (object)new { workUser.Username }) > 0; }
+        public bool Update(WorkUserModel workUser) { return dbManager.Update(workUser, new { workUser.Username }) > 0; }
         public WorkUserModel SelectWorkUser(string username) { return dbManager.Instance.Select<WorkUserModel>().Where(a => a.Username == username).ToOne(); }
         public bool DeleteWorkUser(string username = "")
         {

@@ -48,12 +48,12 @@ namespace HandyProcess
         {
             if (string.IsNullOrEmpty(this.dTextBoxId.Text) || string.IsNullOrEmpty(this.dTextBoxName.Text) || string.IsNullOrEmpty(this.dTextBoxPackageSize.Text) || string.IsNullOrEmpty(this.dTextBoxRelationPackages.Text))
             {
-                MessageBoxTips.Show("请正确填写产品信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+                MessageBoxTips.Show("请正确填写产品信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             if (this.dTextBoxRelationPackages.Text.Split(':').Length < 2)
             {
-                MessageBoxTips.Show("请正确填写包装关系！(如：10:1)", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+                MessageBoxTips.Show("请正确填写包装关系！(如：10:1)", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
@@ -68,17 +68,16 @@ namespace HandyProcess
             }
             else
             {
-                MessageBoxTips.Show("代码:" + this.dTextBoxId.Text + "的产品信息不存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+                MessageBoxTips.Show("代码:" + this.dTextBoxId.Text + "的产品信息不存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            var result = DataManager.Instance.Update(model);
-            if (result)
+            if (DataManager.Instance.Update(model))
             {
-                MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+                MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
-                MessageBoxTips.Show("修改失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+                MessageBoxTips.Show("修改失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             this.DialogResult = DialogResult.OK;

@@ -56,7 +56,7 @@ namespace HandyProcess
 			if (string.IsNullOrEmpty(this.dTextBoxId.Text) || string.IsNullOrEmpty(this.dTextBoxName.Text) ||
 				string.IsNullOrEmpty(this.dTextBoxMember.Text) || string.IsNullOrEmpty(this.dTextBoxDuration.Text))
 			{
-				MessageBoxTips.Show("请正确填写班组信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+				MessageBoxTips.Show("请正确填写班组信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}			
 
@@ -73,17 +73,17 @@ namespace HandyProcess
 			}
 			else
 			{
-				MessageBoxTips.Show("代码:" + this.dTextBoxId.Text + "的班组信息不存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+				MessageBoxTips.Show("代码:" + this.dTextBoxId.Text + "的班组信息不存在！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 
 			if (DataManager.Instance.Update(info))
 			{
-				MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+				MessageBoxTips.Show("修改成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			}
 			else
 			{
-				MessageBoxTips.Show("修改失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1d);
+				MessageBoxTips.Show("修改失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				return;
 			}
 

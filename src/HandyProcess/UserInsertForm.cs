@@ -338,7 +338,7 @@ namespace HandyProcess
                 string.IsNullOrEmpty(dTextBoxPassword.Text) ||
                 string.IsNullOrEmpty(dComboBoxAuthority.Text))
             {
-                MessageBoxTips.Show("请正确填写用户信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
+                MessageBoxTips.Show("请正确填写用户信息！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             var salt = DataManager.Instance.GetPasswordSalt();
@@ -354,18 +354,17 @@ namespace HandyProcess
             if (existingUser != null && existingUser.Username != null)
             {
                 MessageBoxTips.Show("用户名:" + existingUser.Username + "的用户信息已经存在！", "消 息", MessageBoxButtons.OK,
-                    MessageBoxIcon.Asterisk, -1);
+                    MessageBoxIcon.Asterisk);
                 return;
             }
 
-            var resultFlag = DataManager.Instance.Insert(workUser);
-            if (resultFlag)
+            if (DataManager.Instance.Insert(workUser))
             {
-                MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
+                MessageBoxTips.Show("添加成功！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             else
             {
-                MessageBoxTips.Show("添加失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, -1);
+                MessageBoxTips.Show("添加失败！", "消 息", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
 
