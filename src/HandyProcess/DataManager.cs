@@ -42,7 +42,7 @@ namespace HandyProcess
                 {
                     Username = "admin",
                     Password = GenEncodingPassword("123456", salt),
-                    Authority = 4,
+                    Authority = (int)EMasterUserType.Administrator,
                     Status = true,
                     Salt = salt
                 };

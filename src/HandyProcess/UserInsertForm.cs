@@ -35,7 +35,7 @@ namespace HandyProcess
             dComboBoxAuthority.DataSource = Enum.GetValues(typeof(EMasterUserType)).OfType<Enum>()
                 .Select(x => x.GetDescription())
                 .ToArray();
-            dComboBoxAuthority.SelectedIndex = 1;
+            dComboBoxAuthority.SelectedIndex = (int)EMasterUserType.Operator;
         }
 
         protected override void Dispose(bool disposing)

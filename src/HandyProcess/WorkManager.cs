@@ -50,7 +50,7 @@ namespace HandyProcess
             if (items == null || items.Count <= 0)
             {
                 string salt = GetPasswordSalt();
-                var user = new WorkUserModel() { Username = "admin", Password = GenEncodingPassword("123456", salt), Authority = 4, Status = true, Salt = salt };
+                var user = new WorkUserModel() { Username = "admin", Password = GenEncodingPassword("123456", salt), Authority = (int)EMasterUserType.Administrator, Status = true, Salt = salt };
                 Insert(user);
             }
         }
