@@ -34,7 +34,7 @@ namespace HandyProcess
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
                 ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
 
-                DSkin.DirectUI.DuiLabel Swi1 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = name,
@@ -46,10 +46,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi1);
+                ctrlMain.Controls.Add(nameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi2 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel totalNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = totalName,
@@ -62,11 +62,11 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi2);
+                ctrlMain.Controls.Add(totalNameLabel);
 
 
 
-                DSkin.DirectUI.DuiLabel Swi3 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel totalLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "total",
                     Text = "0",
@@ -78,10 +78,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi3);
+                ctrlMain.Controls.Add(totalLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi4 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel currentNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = currentName,
@@ -94,10 +94,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi4);
+                ctrlMain.Controls.Add(currentNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi5 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel currentLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "current",
                     Text = "0",
@@ -109,7 +109,7 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi5);
+                ctrlMain.Controls.Add(currentLabel);
 
 
                 ctrlMain.Tag = key;
@@ -121,19 +121,19 @@ namespace HandyProcess
         public void SetCaseItems(string key, int total, int current)
         {
             dListBox.Invoke(new Action(() => {
-                var c = dListBox.Items.Find(x => x.Tag.ToString() == key);
-                if (c != null)
+                var item = dListBox.Items.Find(x => x.Tag.ToString() == key);
+                if (item != null)
                 {
-                    var t = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "total");
-                    if (t != null)
+                    var totalLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "total");
+                    if (totalLabel != null)
                     {
-                        t.Text = total.ToString();
+                        totalLabel.Text = total.ToString();
                     }
 
-                    var cu = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "current");
-                    if (cu != null)
+                    var currentLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "current");
+                    if (currentLabel != null)
                     {
-                        cu.Text = current.ToString();
+                        currentLabel.Text = current.ToString();
                     }
                 }
             }));
@@ -154,7 +154,7 @@ namespace HandyProcess
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
                 ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
 
-                DSkin.DirectUI.DuiLabel Swi1 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = name,
@@ -166,10 +166,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi1);
+                ctrlMain.Controls.Add(nameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi2 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel totalNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = totalName,
@@ -182,11 +182,11 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi2);
+                ctrlMain.Controls.Add(totalNameLabel);
 
 
 
-                DSkin.DirectUI.DuiLabel Swi3 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel totalLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "total",
                     Text = "0",
@@ -198,10 +198,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi3);
+                ctrlMain.Controls.Add(totalLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi4 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel successNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = successName,
@@ -214,10 +214,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi4);
+                ctrlMain.Controls.Add(successNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi5 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel successLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "success",
                     Text = "0",
@@ -229,10 +229,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi5);
+                ctrlMain.Controls.Add(successLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi6 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel failureNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = failureName,
@@ -245,10 +245,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi6);
+                ctrlMain.Controls.Add(failureNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi7 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel failureLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "failure",
                     Text = "0",
@@ -260,7 +260,7 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi7);
+                ctrlMain.Controls.Add(failureLabel);
 
 
                 ctrlMain.Tag = key;
@@ -272,25 +272,25 @@ namespace HandyProcess
         public void SetScanItems(string key, int total, int success, int failure)
         {
             dListBox.Invoke(new Action(() => {
-                var c = dListBox.Items.Find(x => x.Tag.ToString() == key);
-                if (c != null)
+                var item = dListBox.Items.Find(x => x.Tag.ToString() == key);
+                if (item != null)
                 {
-                    var t = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "total");
-                    if (t != null)
+                    var totalLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "total");
+                    if (totalLabel != null)
                     {
-                        t.Text = total.ToString();
+                        totalLabel.Text = total.ToString();
                     }
 
-                    var s = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "success");
-                    if (s != null)
+                    var successLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "success");
+                    if (successLabel != null)
                     {
-                        s.Text = success.ToString();
+                        successLabel.Text = success.ToString();
                     }
 
-                    var f = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "failure");
-                    if (f != null)
+                    var failureLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "failure");
+                    if (failureLabel != null)
                     {
-                        f.Text = failure.ToString();
+                        failureLabel.Text = failure.ToString();
                     }
                 }
             }));
@@ -312,7 +312,7 @@ namespace HandyProcess
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
                 ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
 
-                DSkin.DirectUI.DuiLabel Swi1 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = name,
@@ -324,10 +324,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi1);
+                ctrlMain.Controls.Add(nameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi2 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel subNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = subName,
@@ -340,11 +340,11 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi2);
+                ctrlMain.Controls.Add(subNameLabel);
 
 
 
-                DSkin.DirectUI.DuiLabel Swi3 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel subLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "sub",
                     Text = "0",
@@ -356,10 +356,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi3);
+                ctrlMain.Controls.Add(subLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi4 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel parentNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = parentName,
@@ -372,10 +372,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi4);
+                ctrlMain.Controls.Add(parentNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi5 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel parentLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "parent",
                     Text = "0",
@@ -387,10 +387,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi5);
+                ctrlMain.Controls.Add(parentLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi6 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel currentNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = currentName,
@@ -403,10 +403,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi6);
+                ctrlMain.Controls.Add(currentNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi7 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel currentLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "current",
                     Text = "0",
@@ -418,7 +418,7 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi7);
+                ctrlMain.Controls.Add(currentLabel);
 
 
                 ctrlMain.Tag = key;
@@ -430,25 +430,25 @@ namespace HandyProcess
         public void SetBindItems(string key, int sub, int parent, int current)
         {
             dListBox.Invoke(new Action(() => {
-                var c = dListBox.Items.Find(x => x.Tag.ToString() == key);
-                if (c != null)
+                var item = dListBox.Items.Find(x => x.Tag.ToString() == key);
+                if (item != null)
                 {
-                    var subLabel = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "sub");
+                    var subLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "sub");
                     if (subLabel != null)
                     {
                         subLabel.Text = sub.ToString();
                     }
 
-                    var paLabel = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "parent");
-                    if (paLabel != null)
+                    var parentLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "parent");
+                    if (parentLabel != null)
                     {
-                        paLabel.Text = parent.ToString();
+                        parentLabel.Text = parent.ToString();
                     }
 
-                    var cuLabel = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "current");
-                    if (cuLabel != null)
+                    var currentLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "current");
+                    if (currentLabel != null)
                     {
-                        cuLabel.Text = current.ToString();
+                        currentLabel.Text = current.ToString();
                     }
                 }
             }));
@@ -471,7 +471,7 @@ namespace HandyProcess
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
                 ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
 
-                DSkin.DirectUI.DuiLabel Swi1 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = name,
@@ -483,10 +483,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi1);
+                ctrlMain.Controls.Add(nameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi2 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel totalNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = totalName,
@@ -499,11 +499,11 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi2);
+                ctrlMain.Controls.Add(totalNameLabel);
 
 
 
-                DSkin.DirectUI.DuiLabel Swi3 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel totalLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "total",
                     Text = "0",
@@ -515,10 +515,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi3);
+                ctrlMain.Controls.Add(totalLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi4 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel usableNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = usableName,
@@ -531,10 +531,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi4);
+                ctrlMain.Controls.Add(usableNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi5 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel usableLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "usable",
                     Text = "0",
@@ -546,10 +546,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi5);
+                ctrlMain.Controls.Add(usableLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi6 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel usedNameLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "",
                     Text = usedName,
@@ -562,10 +562,10 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleLeft,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi6);
+                ctrlMain.Controls.Add(usedNameLabel);
 
 
-                DSkin.DirectUI.DuiLabel Swi7 = new DSkin.DirectUI.DuiLabel
+                DSkin.DirectUI.DuiLabel usedLabel = new DSkin.DirectUI.DuiLabel
                 {
                     Tag = "used",
                     Text = "0",
@@ -577,7 +577,7 @@ namespace HandyProcess
                     TextAlign = ContentAlignment.MiddleCenter,
                     TextRenderMode = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit
                 };
-                ctrlMain.Controls.Add(Swi7);
+                ctrlMain.Controls.Add(usedLabel);
 
 
                 ctrlMain.Tag = key;
@@ -589,25 +589,25 @@ namespace HandyProcess
         public void SetPrintItems(string key, int total, int usable, int used)
         {
             dListBox.Invoke(new Action(() => {
-                var c = dListBox.Items.Find(x => x.Tag.ToString() == key);
-                if (c != null)
+                var item = dListBox.Items.Find(x => x.Tag.ToString() == key);
+                if (item != null)
                 {
-                    var t = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "total");
-                    if (t != null)
+                    var totalLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "total");
+                    if (totalLabel != null)
                     {
-                        t.Text = total.ToString();
+                        totalLabel.Text = total.ToString();
                     }
 
-                    var u = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "usable");
-                    if (u != null)
+                    var usableLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "usable");
+                    if (usableLabel != null)
                     {
-                        u.Text = usable.ToString();
+                        usableLabel.Text = usable.ToString();
                     }
 
-                    var d = (DSkin.DirectUI.DuiLabel)c.Controls.Find(y => y.Tag.ToString() == "used");
-                    if (d != null)
+                    var usedLabel = (DSkin.DirectUI.DuiLabel)item.Controls.Find(y => y.Tag.ToString() == "used");
+                    if (usedLabel != null)
                     {
-                        d.Text = used.ToString();
+                        usedLabel.Text = used.ToString();
                     }
                 }
             }));
@@ -624,10 +624,10 @@ namespace HandyProcess
         }//滑过--开始
         private void ItemsMouseUp(object sender, MouseEventArgs e)
         {
-            var c = dListBox.Items.Find(x => x.Tag.ToString() == SelectTag);
-            if (c != null)
+            var selectedItem = dListBox.Items.Find(x => x.Tag.ToString() == SelectTag);
+            if (selectedItem != null)
             {
-                c.BackColor = Color.Transparent;
+                selectedItem.BackColor = Color.Transparent;
             }
             SelectTag = ((DSkin.DirectUI.DuiBaseControl)sender).Tag.ToString();
             ((DSkin.DirectUI.DuiBaseControl)sender).BackColor = Color.FromArgb(200, 255, 255, 255);
