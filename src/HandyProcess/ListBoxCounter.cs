@@ -32,7 +32,7 @@ namespace HandyProcess
                 };
                 ctrlMain.MouseUp += ItemsMouseUp;
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
-                ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
+                ctrlMain.MouseLeave += DSkinBaseControlMouseLeave;
 
                 DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
@@ -152,7 +152,7 @@ namespace HandyProcess
                 };
                 ctrlMain.MouseUp += ItemsMouseUp;
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
-                ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
+                ctrlMain.MouseLeave += DSkinBaseControlMouseLeave;
 
                 DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
@@ -310,7 +310,7 @@ namespace HandyProcess
                 };
                 ctrlMain.MouseUp += ItemsMouseUp;
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
-                ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
+                ctrlMain.MouseLeave += DSkinBaseControlMouseLeave;
 
                 DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
@@ -469,7 +469,7 @@ namespace HandyProcess
                 };
                 ctrlMain.MouseUp += ItemsMouseUp;
                 ctrlMain.MouseEnter += DSkinBaseControlMouseEnter;
-                ctrlMain.MouseLeave += DSkinBaseControlMouseLeaver;
+                ctrlMain.MouseLeave += DSkinBaseControlMouseLeave;
 
                 DSkin.DirectUI.DuiLabel nameLabel = new DSkin.DirectUI.DuiLabel
                 {
@@ -614,11 +614,11 @@ namespace HandyProcess
         }
 
 
-        private void HightMouseLeave(object sender, EventArgs e)
+        private void HighlightMouseLeave(object sender, EventArgs e)
         {
             ((DSkin.DirectUI.DuiBaseControl)sender).Borders.AllColor = Color.Transparent;
         }   //滑过--结束
-        private void HightMouseEnter(object sender, EventArgs e)
+        private void HighlightMouseEnter(object sender, EventArgs e)
         {
             ((DSkin.DirectUI.DuiBaseControl)sender).Borders.AllColor = Color.FromArgb(40, Color.Black);
         }//滑过--开始
@@ -639,7 +639,7 @@ namespace HandyProcess
                 ((DSkin.DirectUI.DuiBaseControl)sender).BackColor = Color.FromArgb(100, 255, 255, 255);
             }
         }
-        private void DSkinBaseControlMouseLeaver(object sender, EventArgs e)
+        private void DSkinBaseControlMouseLeave(object sender, EventArgs e)
         {
             if (SelectTag != ((DSkin.DirectUI.DuiBaseControl)sender).Tag.ToString())
             {

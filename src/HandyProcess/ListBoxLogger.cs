@@ -56,7 +56,7 @@ namespace HandyProcess
                 };
                 dSkinBaseControl.MouseUp += new EventHandler<DuiMouseEventArgs>(ItemsMouseUp);
                 dSkinBaseControl.MouseEnter += new EventHandler<MouseEventArgs>(DSkinBaseControlMouseEnter);
-                dSkinBaseControl.MouseLeave += new EventHandler(DSkinBaseControlMouseLeaver);
+                dSkinBaseControl.MouseLeave += new EventHandler(DSkinBaseControlMouseLeave);
 
                 DuiLabel duiLabelTime = new DuiLabel
                 {
@@ -111,7 +111,7 @@ namespace HandyProcess
                 ((DuiBaseControl)sender).BackColor = Color.FromArgb(50, 255, 87, 51);
             }
         }
-        private void DSkinBaseControlMouseLeaver(object sender, EventArgs e)
+        private void DSkinBaseControlMouseLeave(object sender, EventArgs e)
         {
             if ( SelectTag != ((DuiBaseControl)sender).Tag.ToString())
             {

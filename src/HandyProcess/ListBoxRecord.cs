@@ -54,7 +54,7 @@ namespace HandyProcess
                 };
                 dSkinBaseControl.MouseUp += new EventHandler<DuiMouseEventArgs>(ItemsMouseUp);
                 dSkinBaseControl.MouseEnter += new EventHandler<MouseEventArgs>(DSkinBaseControlMouseEnter);
-                dSkinBaseControl.MouseLeave += new EventHandler(DSkinBaseControlMouseLeaver);
+                dSkinBaseControl.MouseLeave += new EventHandler(DSkinBaseControlMouseLeave);
 
                 DuiTextBox dSkinTextBox = new DuiTextBox()
                 {
@@ -88,10 +88,10 @@ namespace HandyProcess
         
         private void ItemsMouseUp(object sender, MouseEventArgs e)
         {
-            var c = dListBox.Items.Find(x => x.Tag.ToString() == SelectTag);
-            if (c != null)
+            var selectedItem = dListBox.Items.Find(x => x.Tag.ToString() == SelectTag);
+            if (selectedItem != null)
             {
-                c.BackColor = Color.Transparent;
+                selectedItem.BackColor = Color.Transparent;
             }
             SelectTag = ((DuiBaseControl)sender).Tag.ToString();
             ((DuiBaseControl)sender).BackColor = Color.FromArgb(150, 255, 87, 51);
@@ -103,7 +103,7 @@ namespace HandyProcess
                 ((DuiBaseControl)sender).BackColor = Color.FromArgb(50, 255, 87, 51);
             }
         }
-        private void DSkinBaseControlMouseLeaver(object sender, EventArgs e)
+        private void DSkinBaseControlMouseLeave(object sender, EventArgs e)
         {
             if ( SelectTag != ((DuiBaseControl)sender).Tag.ToString())
             {

@@ -114,8 +114,8 @@ namespace HandyProcess
             };
             if (isEven)
             {
-                duiLabel.MouseEnter += HightMouseEnter;
-                duiLabel.MouseLeave += HightMouseLeave;
+                duiLabel.MouseEnter += HighlightMouseEnter;
+                duiLabel.MouseLeave += HighlightMouseLeave;
             }
             return duiLabel;
         }
@@ -169,11 +169,11 @@ namespace HandyProcess
         }
         #endregion
         #region DSkinBaseControl
-        private void HightMouseLeave(object sender, EventArgs e)
+        private void HighlightMouseLeave(object sender, EventArgs e)
         {
             ((DuiLabel)sender).Borders.AllColor = Color.Transparent;
         }
-        private void HightMouseEnter(object sender, EventArgs e)
+        private void HighlightMouseEnter(object sender, EventArgs e)
         {
             ((DuiLabel)sender).Borders.AllColor = Color.FromArgb(40, Color.Black);
         }
@@ -190,7 +190,7 @@ namespace HandyProcess
                 ((DuiBaseControl)sender).BackColor = Color.FromArgb(50, 255, 87, 51);
             }
         }
-        private void DSkinBaseControlMouseLeaver(object sender, EventArgs e)
+        private void DSkinBaseControlMouseLeave(object sender, EventArgs e)
         {
             if (SelectTag != ((DuiBaseControl)sender).Tag.ToString())
             {
