@@ -17,8 +17,8 @@ namespace HandyProcess
             this.dButtonExport = new DSkin.DirectUI.DuiButton();
             this.dButtonDelete = new DSkin.DirectUI.DuiButton();
 
-            this.dButtonDelete.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(254)))), ((int)(((byte)(86)))), ((int)(((byte)(35)))));
-            this.dButtonDelete.ButtonStyle = ((DSkin.DirectUI.ButtonStyles)(DSkin.DirectUI.ButtonStyles.Flat));
+            this.dButtonDelete.BaseColor = System.Drawing.Color.FromArgb(254, 86, 35);
+            this.dButtonDelete.ButtonStyle = DSkin.DirectUI.ButtonStyles.Flat;
             this.dButtonDelete.Font = new System.Drawing.Font("微软雅黑", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.dButtonDelete.HoverColor = System.Drawing.Color.Empty;
             this.dButtonDelete.Location = new System.Drawing.Point(12, 7);
@@ -30,8 +30,8 @@ namespace HandyProcess
 
             this.dButtonDelete.MouseClick += new EventHandler<DSkin.DirectUI.DuiMouseEventArgs>(dButtonDelete_MouseClick);
 
-            this.dButtonExport.BaseColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(159)))), ((int)(((byte)(105)))));
-            this.dButtonExport.ButtonStyle = ((DSkin.DirectUI.ButtonStyles)(DSkin.DirectUI.ButtonStyles.Flat));
+            this.dButtonExport.BaseColor = System.Drawing.Color.FromArgb(0, 159, 105);
+            this.dButtonExport.ButtonStyle = DSkin.DirectUI.ButtonStyles.Flat;
             this.dButtonExport.Font = new System.Drawing.Font("微软雅黑", 14F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             this.dButtonExport.HoverColor = System.Drawing.Color.Empty;
 

@@ -61,7 +61,7 @@ namespace HandyProcess
                 DuiLabel duiLabelTime = new DuiLabel
                 {
                     ForeColor = Color.FromArgb(64, 64, 64), 
-                    Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))), 
+                    Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, 134), 
                     TextRenderMode = TextRenderingHint.AntiAliasGridFit,
                     Text = dateTime,
                     Location = new Point(3, 3),
@@ -72,7 +72,7 @@ namespace HandyProcess
 
                 DuiTextBox dSkinTextBox = new DuiTextBox()
                 {
-                    Font = new Font("微软雅黑", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))),
+                    Font = new Font("微软雅黑", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 134),
                     TextRenderMode = TextRenderingHint.AntiAliasGridFit,
                     ForeColor = newColor,
                     BackColor = Color.Transparent,

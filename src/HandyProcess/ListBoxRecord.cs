@@ -58,7 +58,7 @@ namespace HandyProcess
 
                 DuiTextBox dSkinTextBox = new DuiTextBox()
                 {
-                    Font = new Font("微软雅黑", 14.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134))),
+                    Font = new Font("微软雅黑", 14.25F, FontStyle.Regular, GraphicsUnit.Point, 134),
                     TextRenderMode = TextRenderingHint.AntiAliasGridFit,
                     ForeColor = newColor,
                     BackColor = Color.Transparent,
