@@ -29,7 +29,7 @@ namespace HandyProcess
             dButtonUpload.Size = new Size(60, 26);
             dButtonUpload.Text = "上传";
             dButtonUpload.TextAlign = ContentAlignment.MiddleCenter;
-            dButtonUpload.MouseClick += DButtonEdit_MouseClick;
+            dButtonUpload.MouseClick += DButtonUpload_MouseClick;
             dButtonDelete.BaseColor = Color.FromArgb(254, 86, 35);
             dButtonDelete.ButtonStyle = ButtonStyles.Radius;
             dButtonDelete.Font = new Font("微软雅黑", 14F, FontStyle.Regular, GraphicsUnit.Pixel);
@@ -58,7 +58,7 @@ namespace HandyProcess
             Size = new Size(210, 40);
         }
 
-        private void DButtonEdit_MouseClick(object sender, DuiMouseEventArgs e)
+        private void DButtonUpload_MouseClick(object sender, DuiMouseEventArgs e)
         {
             SendTask("Upload",DSkinGridListCell.DSkinGridListRow.Cells[0].Value);
         }
