@@ -248,15 +248,15 @@ namespace HandyProcess
 			if (!Directory.Exists(FileHelpers.AppDataPath))
 				Directory.CreateDirectory(FileHelpers.AppDataPath);
 
-			var d2 = 0;
-			var file2 = Path.Combine(FileHelpers.AppDataPath, "LevelPureCode5.dat");
-			if (File.Exists(file2))
+			var serialNumber = 0;
+			var file = Path.Combine(FileHelpers.AppDataPath, "LevelPureCode5.dat");
+			if (File.Exists(file))
 			{
 				try
 				{
-					using (var sr = new StreamReader(file2, System.Text.Encoding.UTF8))
+					using (var sr = new StreamReader(file, System.Text.Encoding.UTF8))
 					{
-						d2 = Convert.ToInt32(sr.ReadToEnd());
+						serialNumber = Convert.ToInt32(sr.ReadToEnd());
 						sr.Close();
 						sr.Dispose();
 					}
@@ -265,25 +265,25 @@ namespace HandyProcess
 				{
 					throw;
 				}
-				d2++;
-				if (d2 > int.MaxValue)
-					d2 = 1;
+				serialNumber++;
+				if (serialNumber > int.MaxValue)
+					serialNumber = 1;
 				// The file counter is limited to four digits and wraps to 1 after 9999.
-				if (d2.ToString().Length > 4)
-					d2 = 1;
-				using (var sw = new StreamWriter(file2, false, System.Text.Encoding.UTF8))
+				if (serialNumber.ToString().Length > 4)
+					serialNumber = 1;
+				using (var sw = new StreamWriter(file, false, System.Text.Encoding.UTF8))
 				{
-					sw.Write(d2);
+					sw.Write(serialNumber);
 					sw.Close();
 					sw.Dispose();
 				}
 			}
 			else
 			{
-				d2++;
-				using (var sw = new StreamWriter(file2, false, System.Text.Encoding.UTF8))
+				serialNumber++;
+				using (var sw = new StreamWriter(file, false, System.Text.Encoding.UTF8))
 				{
-					sw.Write(d2);
+					sw.Write(serialNumber);
 					sw.Close();
 					sw.Dispose();
 				}
@@ -292,7 +292,7 @@ namespace HandyProcess
 			// Line and product are padded and then cut to 2 and 4 characters, so longer values
 			// keep only their leading characters. index is padded but never cut, so values above
 			// 9999 make the code longer.
-			return now.Year.ToString().Substring(3, 1) + now.DayOfYear.ToString().PadLeft(3, '0') + lineCode.PadLeft(2, '0').Substring(0, 2) + productCode.PadLeft(4, '0').Substring(0, 4) + d2.ToString().PadLeft(4, '0') + index.ToString().PadLeft(4, '0');
+			return now.Year.ToString().Substring(3, 1) + now.DayOfYear.ToString().PadLeft(3, '0') + lineCode.PadLeft(2, '0').Substring(0, 2) + productCode.PadLeft(4, '0').Substring(0, 4) + serialNumber.ToString().PadLeft(4, '0') + index.ToString().PadLeft(4, '0');
 		}
 	}
 }
