@@ -8,31 +8,31 @@ namespace HandyProcess
 {
 	public class IntLockPara
 	{
-		private int _int;
+		private int _value;
 		public int Value
 		{
-			set { lock (this) _int = value; }
-			get { lock (this) return _int; }
+			set { lock (this) _value = value; }
+			get { lock (this) return _value; }
 		}
 	}
 
 	public class LongLockPara
 	{
-		private long _long;
+		private long _value;
 		public long Value
 		{
-			set { lock (this) _long = value; }
-			get { lock (this) return _long; }
+			set { lock (this) _value = value; }
+			get { lock (this) return _value; }
 		}
 	}
 
 	public class BoolLockPara
 	{
-		private bool _bool;
+		private bool _value;
 		public bool Value
 		{
-			set { lock (this) _bool = value; }
-			get { lock (this) return _bool; }
+			set { lock (this) _value = value; }
+			get { lock (this) return _value; }
 		}
 	}
 
