@@ -79,7 +79,7 @@ namespace HandyProcess
         /// <returns></returns>
         public bool Checking(string data, out string info, int length = 0)
         {
-            if (length > 0 && data.Length != length && length > 0)
+            if (length > 0 && data.Length != length)
             {
                 info = $"长度有误,应为{length}位。";
                 return false;
