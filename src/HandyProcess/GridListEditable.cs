@@ -6,7 +6,7 @@ namespace HandyProcess
     {
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
-            if (e.KeyChar == 8)
+            if (e.KeyChar == (char)Keys.Back)
             {
                 // 退格键
             }
