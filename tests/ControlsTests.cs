@@ -103,10 +103,10 @@ namespace HandyProcess.Tests
         {
             DSkinListBox list = ListBox();
             var tasks = new ListBoxTaskList(list);
-            tasks.AddChatGroup("任务A", "open", 2, 5);
+            tasks.AddTaskGroup("任务A", "open", 2, 5);
             tasks.AddSubItems("A-1");
             tasks.AddSubItems("A-2");
-            tasks.AddChatGroup("任务B", "open", 1, 1);
+            tasks.AddTaskGroup("任务B", "open", 1, 1);
             tasks.AddSubItems("B-1");
             List<DuiBaseControl> items = Elements(list.Items);
             Func<string> shown = () => string.Join("|", items.Select(i => i.Visible ? "1" : "0"));

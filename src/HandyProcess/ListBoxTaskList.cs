@@ -28,7 +28,7 @@ namespace HandyProcess
                 dListBox.Items.Clear();
             }));
         }
-        public void AddChatGroup(string groupName, string openOrclose,int itemsCount,int planCount)
+        public void AddTaskGroup(string groupName, string openOrclose,int itemsCount,int planCount)
         {
             dListBox.Invoke(new Action(() =>
             {
