@@ -40,7 +40,7 @@ namespace HandyProcess.Transport
 
         public TransportClient(String ipAddr, Int32 port)
         {
-            bufferFlag = 0;
+            bufferLength = 0;
             buffer = new byte[bufferSize];
             ReceiveReset = new ManualResetEvent(initialState: false);
             simpleClient = new SimpleClient(ipAddr, port);
@@ -83,7 +83,7 @@ namespace HandyProcess.Transport
 
 
         private readonly byte[] buffer;
-        private Int32 bufferFlag;
+        private Int32 bufferLength;
         private Boolean frameOverflow;
         private DeviceResult result;
 
@@ -98,7 +98,7 @@ namespace HandyProcess.Transport
                 if (b == Prefix)
                 {
                     Array.Clear(buffer, 0, bufferSize);
-                    bufferFlag = 0;
+                    bufferLength = 0;
                     frameOverflow = false;
                 }
                 else if (b == Suffix)
@@ -107,18 +107,18 @@ namespace HandyProcess.Transport
                     {
                         frameOverflow = false;
                         Array.Clear(buffer, 0, bufferSize);
-                        bufferFlag = 0;
+                        bufferLength = 0;
                         continue;
                     }
 
-                    byte[] temp = new byte[bufferFlag];
-                    Array.Copy(buffer, temp, bufferFlag);
-                    SymbolHandle(temp);
+                    byte[] frame = new byte[bufferLength];
+                    Array.Copy(buffer, frame, bufferLength);
+                    SymbolHandle(frame);
                 }
-                else if (bufferFlag < bufferSize)
+                else if (bufferLength < bufferSize)
                 {
-                    buffer[bufferFlag] = b;
-                    bufferFlag++;
+                    buffer[bufferLength] = b;
+                    bufferLength++;
                 }
                 else
                 {
@@ -231,7 +231,7 @@ namespace HandyProcess.Transport
             {
                 try
                 {
-                    string buffer = "";
+                    string line = "";
                     string filepath;
                     lock (fileList)
                     {
@@ -240,35 +240,35 @@ namespace HandyProcess.Transport
                     if (File.Exists(filepath))
                     {
                         StreamReader streamReader = new StreamReader(filepath);
-                        buffer = streamReader.ReadLine() ?? "";
+                        line = streamReader.ReadLine() ?? "";
                         streamReader.Close();
                     }
 
                     i++;
-                    DebugHelper.WriteLine("本地对服务端[{0}]上传数据:{1}", HostInfo, buffer);
-                    if (buffer.Length > 0)
+                    DebugHelper.WriteLine("本地对服务端[{0}]上传数据:{1}", HostInfo, line);
+                    if (line.Length > 0)
                     {
-                        if (Unicode) buffer = buffer.GetUnicodeByString();
+                        if (Unicode) line = line.GetUnicodeByString();
 
-                        byte[] temp = new byte[System.Text.Encoding.UTF8.GetByteCount(buffer) + 2];
-                        int flag = 0;
+                        byte[] frame = new byte[System.Text.Encoding.UTF8.GetByteCount(line) + 2];
+                        int length = 0;
 
-                        temp[flag] = Prefix;
-                        flag++;
+                        frame[length] = Prefix;
+                        length++;
 
-                        foreach (byte b in System.Text.Encoding.UTF8.GetBytes(buffer))
+                        foreach (byte b in System.Text.Encoding.UTF8.GetBytes(line))
                         {
-                            temp[flag] = b;
-                            flag++;
+                            frame[length] = b;
+                            length++;
                         }
 
 
-                        temp[flag] = Suffix;
-                        flag++;
+                        frame[length] = Suffix;
+                        length++;
 
 
-                        byte[] sendBuffer = new byte[flag];
-                        Array.Copy(temp, sendBuffer, flag);
+                        byte[] sendBuffer = new byte[length];
+                        Array.Copy(frame, sendBuffer, length);
 
                         result = new DeviceResult("Send", sendBuffer);
                         ReceiveReset.Reset();

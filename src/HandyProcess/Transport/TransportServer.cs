@@ -21,7 +21,7 @@ namespace HandyProcess.Transport
         public Boolean Unicode { get; set; }
 
         private readonly byte[] buffer;
-        private Int32 bufferFlag;
+        private Int32 bufferLength;
         private Boolean frameOverflow;
         #endregion
 
@@ -45,7 +45,7 @@ namespace HandyProcess.Transport
 
         public TransportServer(Int32 port)
         {
-            bufferFlag = 0;
+            bufferLength = 0;
             buffer = new byte[bufferSize];
             simpleServer = new SimpleServer(port);
             simpleServer.OnConnectEvent += new EventHandler<SocketMessagedEventArgs>(SimpleServer_OnConnectEvent);
@@ -127,7 +127,7 @@ namespace HandyProcess.Transport
                     if (b == Prefix)
                     {
                         Array.Clear(buffer, 0, bufferSize);
-                        bufferFlag = 0;
+                        bufferLength = 0;
                         frameOverflow = false;
                     }
                     else if (b == Suffix)
@@ -136,16 +136,16 @@ namespace HandyProcess.Transport
                         {
                             frameOverflow = false;
                             Array.Clear(buffer, 0, bufferSize);
-                            bufferFlag = 0;
+                            bufferLength = 0;
                             continue;
                         }
 
                         //发送确认
                         e.Socket?.Send(new byte[] {Prefix, Ackfix, Suffix});
 
-                        byte[] temp = new byte[bufferFlag];
-                        Array.Copy(buffer, temp, bufferFlag);
-                        String text = System.Text.Encoding.UTF8.GetString(temp);
+                        byte[] frame = new byte[bufferLength];
+                        Array.Copy(buffer, frame, bufferLength);
+                        String text = System.Text.Encoding.UTF8.GetString(frame);
 
                         if (Unicode)
                         {
@@ -155,10 +155,10 @@ namespace HandyProcess.Transport
                         var entity = JsonConvert.DeserializeObject<TransportEntity>(text);
                         DataEvent?.Invoke(entity);
                     }
-                    else if (bufferFlag < bufferSize)
+                    else if (bufferLength < bufferSize)
                     {
-                        this.buffer[bufferFlag] = b;
-                        bufferFlag++;
+                        this.buffer[bufferLength] = b;
+                        bufferLength++;
                     }
                     else
                     {
