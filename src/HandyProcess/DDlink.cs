@@ -12,7 +12,7 @@ namespace HandyProcess
     public sealed class BarTenderDualTemplateClient : IDisposable
     {
         private readonly object syncRoot = new object();
-        private readonly Application btApp = new Application { };
+        private readonly Application btApp = new Application();
         private Format middleBoxFormat;
         private Format outerBoxFormat;
         private bool initialized;
@@ -228,10 +228,10 @@ namespace HandyProcess
                 string json = JsonConvert.SerializeObject(uploadData);
                 DebugHelper.WriteLine(json);
 
-                string hTTPResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", json);
-                DebugHelper.WriteLine(hTTPResponse);
+                string httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", json);
+                DebugHelper.WriteLine(httpResponse);
 
-                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(hTTPResponse);
+                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
                 if (resultResponse != null)
                 {
                     data = resultResponse.data;
@@ -268,10 +268,10 @@ namespace HandyProcess
                 string json = JsonConvert.SerializeObject(uploadData);
                 DebugHelper.WriteLine(json);
 
-                string hTTPResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", json);
-                DebugHelper.WriteLine(hTTPResponse);
+                string httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", json);
+                DebugHelper.WriteLine(httpResponse);
 
-                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(hTTPResponse);
+                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
                 if (resultResponse != null)
                 {
                     data = resultResponse.data;
