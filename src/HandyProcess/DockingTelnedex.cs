@@ -25,7 +25,7 @@ namespace HandyProcess
         {
             var url = site + ":8443/cas/oauth2.0/accessToken?grant_type=" + grantType;
             DebugHelper.WriteLine(url);
-            var flag = false;
+            var success = false;
             token = null;
             try
             {
@@ -37,7 +37,7 @@ namespace HandyProcess
                 var tokenResult = JsonConvert.DeserializeObject<TokenResult>(result);
                 if (tokenResult != null && !string.IsNullOrEmpty(tokenResult.access_token))
                 {
-                    flag = true;
+                    success = true;
                     token = tokenResult;
                     info = "获取Token成功！";
                 }
@@ -50,7 +50,7 @@ namespace HandyProcess
             {
                 info = "获取Token失败," + ex.Message;
             }
-            return flag;
+            return success;
         }
 
         public class WorkNoResult
@@ -135,7 +135,7 @@ namespace HandyProcess
         {
             var url = site + "/prod-api/pda/boxSnRelation/queryCustomerMaterialCode?customerPo=" + poNo + "&materialCode=" + materialCode + "&companyCode=ZHGD";
             DebugHelper.WriteLine(url);
-            var flag = false;
+            var success = false;
             try
             {
                 Dictionary<string, string> header = new Dictionary<string, string>();
@@ -147,7 +147,7 @@ namespace HandyProcess
                 {
                     if (response.code == 200)
                     {
-                        flag = response.code == 200;
+                        success = response.code == 200;
                         info = response.msg;
                     }
                     else
@@ -164,14 +164,14 @@ namespace HandyProcess
             {
                 info = "检查工单失败," + ex.Message;
             }
-            return flag;
+            return success;
         }
 
         public static bool BoxNoAndTtCodeCheck(string site, string token, string customerPo, string ttCode, int ttFlag, string materialCode, out string info)
         {
             var url = $"{site}/prod-api/pda/boxSnRelation/boxNoAndTtCodeCheck?customerPo={customerPo}&ttCode={Uri.EscapeDataString(ttCode)}&ttFlag={ttFlag}&materialCode={materialCode}";
             DebugHelper.WriteLine(url);
-            bool flag = false;
+            bool success = false;
             try
             {
                 Dictionary<string, string> header = new Dictionary<string, string>();
@@ -181,8 +181,8 @@ namespace HandyProcess
                 var response = JsonConvert.DeserializeObject<ResponseResult>(result);
                 if (response != null)
                 {
-                    flag = response.code == 200;
-                    if (flag)
+                    success = response.code == 200;
+                    if (success)
                     {
                         info = response.msg;
                     }
@@ -200,14 +200,14 @@ namespace HandyProcess
             {
                 info = "检查中盒码失败," + ex.Message;
             }
-            return flag;
+            return success;
         }
 
         public static bool QueryByOutBoxCode(string site, string token, string boxNo, out string info)
         {
             var url = site + "/prod-api/pda/boxSnRelation/queryByOutBoxCode?boxNo=" + Uri.EscapeDataString(boxNo) + "&snFlag=true&hsFlag=2";
             DebugHelper.WriteLine(url);
-            var flag = false;
+            var success = false;
             try
             {
                 Dictionary<string, string> header = new Dictionary<string, string>();
@@ -217,7 +217,7 @@ namespace HandyProcess
                 var response = JsonConvert.DeserializeObject<ResponseResult>(result);
                 if (response != null)
                 {
-                    flag = response.code == 200;
+                    success = response.code == 200;
                     info = response.msg;
                 }
                 else
@@ -229,7 +229,7 @@ namespace HandyProcess
             {
                 info = "检查中盒码失败," + ex.Message;
             }
-            return flag;
+            return success;
         }
 
         public class BoxNoResult
@@ -246,7 +246,7 @@ namespace HandyProcess
         {
             var url = site + "/prod-api/pda/boxSnRelation/queryAndCheckSecurityCode?boxNo=" + Uri.EscapeDataString(boxNo) + "&barCode=" + Uri.EscapeDataString(barcode) + "&snFlag=true&materialCode=" + materialCode + "&hsFlag=2";
             DebugHelper.WriteLine(url);
-            var flag = false;
+            var success = false;
             try
             {
                 Dictionary<string, string> header = new Dictionary<string, string>();
@@ -256,8 +256,8 @@ namespace HandyProcess
                 var response = JsonConvert.DeserializeObject<ResponseResult>(result);
                 if (response != null)
                 {
-                    flag = response.code == 200;
-                    if (flag)
+                    success = response.code == 200;
+                    if (success)
                     {
                         info = response.msg;
                     }
@@ -275,7 +275,7 @@ namespace HandyProcess
             {
                 info = "检查小盒码失败," + ex.Message;
             }
-            return flag;
+            return success;
         }
 
         public class BindSaveRequest
@@ -301,7 +301,7 @@ namespace HandyProcess
         {
             var url = site + "/prod-api/pda/boxSnRelation/securityCodeBindSave";
             DebugHelper.WriteLine(url);
-            var flag = false;
+            var success = false;
             try
             {
                 Dictionary<string, string> header = new Dictionary<string, string>();
@@ -313,7 +313,7 @@ namespace HandyProcess
                 var response = JsonConvert.DeserializeObject<ResponseResult>(result);
                 if (response != null)
                 {
-                    flag = response.code == 200;
+                    success = response.code == 200;
                     info = response.msg;
                 }
                 else
@@ -325,7 +325,7 @@ namespace HandyProcess
             {
                 info = "上传绑定数据失败," + ex.Message;
             }
-            return flag;
+            return success;
         }
 
     }
