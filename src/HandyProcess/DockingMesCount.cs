@@ -26,25 +26,25 @@ namespace HandyProcess
                 // still posted, as "[]".
                 var body = JsonConvert.SerializeObject(data);
                 DebugHelper.WriteLine(body);
-                var val = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", body);
-                DebugHelper.WriteLine(val);
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", body);
+                DebugHelper.WriteLine(httpResponse);
                 // A body that is empty or not JSON either throws, which lands in the catch below,
                 // or yields null, which takes the else branch. Either way the caller gets false
                 // and a message.
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
                     // Only status_code 200 in the response body counts as success. The message is
                     // passed back on both paths, so a caller can show the server's reason on
                     // failure.
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
@@ -76,19 +76,19 @@ namespace HandyProcess
                 {
                 string body = JsonConvert.SerializeObject(data);
                 DebugHelper.WriteLine(body);
-                var val = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", body);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                    if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", body);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                    if (resultResponse != null)
                     {
-                        if (jst.status_code == 200)
+                        if (resultResponse.status_code == 200)
                         {
-                            info = jst.message;
+                            info = resultResponse.message;
                             result = true;
                         }
                         else
                         {
-                            info = jst.message;
+                            info = resultResponse.message;
                         }
                     }
                     else
@@ -121,19 +121,19 @@ namespace HandyProcess
             {
                 string body = JsonConvert.SerializeObject(data);
                 DebugHelper.WriteLine(body);
-                var val = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", body);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 10000, "application/json", body);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else

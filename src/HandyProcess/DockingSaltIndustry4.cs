@@ -31,41 +31,40 @@ namespace HandyProcess
         {
             // A null command gives an empty Sign rather than an exception.
             if (obj == null) return string.Empty;
-            SortedDictionary<string, object> dicts = new SortedDictionary<string, object>();//创建SortedDictionary对象
-            var propertys = obj.GetType().GetProperties();
-            foreach (var pro in propertys)
+            SortedDictionary<string, object> sortedValues = new SortedDictionary<string, object>();//创建SortedDictionary对象
+            var properties = obj.GetType().GetProperties();
+            foreach (var property in properties)
             {
                 // Strings implement IEnumerable but must still be signed, so they are let back in
                 // here. Every other enumerable property is skipped.
-                if (pro.PropertyType.GetInterface("IEnumerable", false) == null || (pro.PropertyType.GetInterface("IEnumerable", false) != null && pro.PropertyType == typeof(string)))
-                    dicts.Add(pro.Name, pro.GetValue(obj, null));
+                if (property.PropertyType.GetInterface("IEnumerable", false) == null || (property.PropertyType.GetInterface("IEnumerable", false) != null && property.PropertyType == typeof(string)))
+                    sortedValues.Add(property.Name, property.GetValue(obj, null));
             }
             if (pairs != null && pairs.Length > 0)
             {
                 // Add throws on a duplicate key. A command property named AppKey would therefore
                 // make signing fail, and the request would be reported as failed.
-                foreach (var it in pairs) dicts.Add(it.Key, it.Value);
+                foreach (var pair in pairs) sortedValues.Add(pair.Key, pair.Value);
             }
 
             StringBuilder sb = new StringBuilder();
-            foreach (KeyValuePair<String, Object> myDic in dicts)
+            foreach (KeyValuePair<String, Object> entry in sortedValues)
             {
                 // With no separator between entries, the same concatenated text can come from
                 // different key/value splits.
-                sb.Append(myDic.Key + myDic.Value?.ToString());
+                sb.Append(entry.Key + entry.Value?.ToString());
             }
-            var temp = sb.ToString();
-            return GetMd5String32D(temp);
+            return GetMd5String32D(sb.ToString());
         }
 
-        static string GetMd5String32D(string ConvertString)
+        static string GetMd5String32D(string text)
         {
             // BitConverter gives uppercase hex pairs joined by '-'. Removing the dashes leaves 32
             // uppercase hex characters.
-            var temp = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(ConvertString)));
-            temp = temp.Replace("-", "");
-            DebugHelper.WriteLine(temp);
-            return temp;
+            var hash = BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(text)));
+            hash = hash.Replace("-", "");
+            DebugHelper.WriteLine(hash);
+            return hash;
         }
 
         /// <summary>
@@ -574,23 +573,23 @@ namespace HandyProcess
                 // The body is serialized separately from the signing step. Adding a property
                 // changes both the JSON and the Sign input.
                 string body = JsonConvert.SerializeObject(cmd);
-                var val = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
                         // data is re-serialized to JSON text and parsed again as the list. A 200
                         // reply with no data throws here and is reported through the catch as a
                         // failure.
-                        list = JsonConvert.DeserializeObject<List<ProductVcmVo>>(jst.data.ToString());
-                        info = jst.message;
+                        list = JsonConvert.DeserializeObject<List<ProductVcmVo>>(resultResponse.data.ToString());
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
@@ -635,22 +634,22 @@ namespace HandyProcess
 
                 string url = site + "/api/openmt/workorder/downloadworkorder";
                 string body = JsonConvert.SerializeObject(cmd);
-                var val = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
                         // A 200 reply with no data throws here and is returned as false with the
                         // exception text.
-                        list = JsonConvert.DeserializeObject<List<WorkVO>>(jst.data.ToString());
-                        info = jst.message;
+                        list = JsonConvert.DeserializeObject<List<WorkVO>>(resultResponse.data.ToString());
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
@@ -693,19 +692,19 @@ namespace HandyProcess
 
                 string url = site + "/api/openmt/workorder/add";
                 string body = JsonConvert.SerializeObject(cmd);
-                var val = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
@@ -745,22 +744,22 @@ namespace HandyProcess
 
                 string url = site + "/api/openmt/workorder/querystatus";
                 string body = JsonConvert.SerializeObject(cmd);
-                var val = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
                         // The single status object is parsed from data. A missing data field
                         // throws and is reported as a failure.
-                        data = JsonConvert.DeserializeObject<WorkOrderStatusDto>(jst.data.ToString());
-                        info = jst.message;
+                        data = JsonConvert.DeserializeObject<WorkOrderStatusDto>(resultResponse.data.ToString());
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
@@ -805,19 +804,19 @@ namespace HandyProcess
 
                 string url = site + "/api/openmt/workorder/push";
                 string body = JsonConvert.SerializeObject(cmd);
-                var val = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
@@ -860,19 +859,19 @@ namespace HandyProcess
 
                 string url = site + "/api/openmt/workorder/complete";
                 string body = JsonConvert.SerializeObject(cmd);
-                var val = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
-                DebugHelper.WriteLine(val);
-                var jst = JsonConvert.DeserializeObject<ResultResponse>(val);
-                if (jst != null)
+                var httpResponse = RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", body, headers);
+                DebugHelper.WriteLine(httpResponse);
+                var resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
+                if (resultResponse != null)
                 {
-                    if (jst.status_code == 200)
+                    if (resultResponse.status_code == 200)
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                         result = true;
                     }
                     else
                     {
-                        info = jst.message;
+                        info = resultResponse.message;
                     }
                 }
                 else
