@@ -825,7 +825,7 @@ namespace HandyProcess
                 site, orderNo, batchNo, productCode, uploadLv1Count, uploadLv2Count, uploadLv3Count, uploadLv4Count);
             // Turns true only after a 200 reply. No data is read for this call, so any payload in
             // the envelope is dropped.
-            bool completionOrderipAddress = false;
+            bool success = false;
             try
             {
                 // Completion is sent as a GET like the fetches, so it passes the same 50000 value.
@@ -836,7 +836,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -852,7 +852,7 @@ namespace HandyProcess
             {
                 info = "完成工单失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
 
         /// <summary>
@@ -867,7 +867,7 @@ namespace HandyProcess
             // The whole array is serialized as one JSON array and sent in a single POST, so one
             // envelope answers for every record in the batch.
             string requestUrl = site + @"/api/produce/uploadqrcode";
-            bool completionOrderipAddress = false;
+            bool success = false;
             // Cleared first so the out parameter is assigned even when serialization or the
             // request throws.
             data = null;
@@ -885,7 +885,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -901,7 +901,7 @@ namespace HandyProcess
             {
                 info = "上传生产数据失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
 
         /// <summary>
@@ -917,7 +917,7 @@ namespace HandyProcess
             // qrcode_property_list entries. The overload is chosen by argument type at compile
             // time, so passing an UploadQrCodeintegralityCmd always reaches this endpoint.
             string requestUrl = site + @"/api/produce/uploadqrcodeintegrality";
-            bool completionOrderipAddress = false;
+            bool success = false;
             data = null;
             try
             {
@@ -933,7 +933,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -949,7 +949,7 @@ namespace HandyProcess
             {
                 info = "上传生产数据失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
 
         /// <summary>
@@ -965,7 +965,7 @@ namespace HandyProcess
             // UploadQrCodeCmd array to uploadtbqrcodebatch instead, so the argument type decides
             // the endpoint.
             string requestUrl = site + @"/api/produce/uploadtbqrcode";
-            bool completionOrderipAddress = false;
+            bool success = false;
             data = null;
             try
             {
@@ -979,7 +979,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -997,7 +997,7 @@ namespace HandyProcess
             {
                 info = "上传生产数据失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
 
         /// <summary>
@@ -1013,7 +1013,7 @@ namespace HandyProcess
             // Sends the whole UploadQrCodeCmd array as one JSON array, the same body shape that
             // UpLoadProduction and Verifyqrcode send.
             string requestUrl = site + @"/api/produce/uploadtbqrcodebatch";
-            bool completionOrderipAddress = false;
+            bool success = false;
             data = null;
             try
             {
@@ -1029,7 +1029,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -1045,25 +1045,25 @@ namespace HandyProcess
             {
                 info = "上传生产数据失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
 
         /// <summary>
         /// 上传工单到服务器
         /// </summary>
         /// <param name="site"></param>
-        /// <param name="qrCodeCmds"></param>
+        /// <param name="orderCmd"></param>
         /// <param name="info"></param>
         /// <returns></returns>
-        public static bool UpLoadOrderInfo(string site, AddProduceOrderCmd qrCodeCmds, out string info)
+        public static bool UpLoadOrderInfo(string site, AddProduceOrderCmd orderCmd, out string info)
         {
             // The command object becomes the JSON body as it stands. Null properties are written
             // as JSON null under default settings rather than left out.
             string requestUrl = site + @"/api/produce/addorders";
-            bool completionOrderipAddress = false;
+            bool success = false;
             try
             {
-                string json = JsonConvert.SerializeObject(qrCodeCmds);
+                string json = JsonConvert.SerializeObject(orderCmd);
                 //返回结果
                 ResultResponse result = JsonConvert.DeserializeObject<ResultResponse>(RequestMethods.HttpRequestPostMethod(requestUrl, 100000, "application/json", json));
                 if (result != null)
@@ -1074,7 +1074,7 @@ namespace HandyProcess
                         info = result.message;
                         // Success is judged by status_code alone. No data is read back, so
                         // whatever the server returns for the new order is not passed on.
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -1090,7 +1090,7 @@ namespace HandyProcess
             {
                 info = "上传工单信息失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
 
         /// <summary>
@@ -1105,7 +1105,7 @@ namespace HandyProcess
             // Posts the UpdateBatchnoCmd as JSON. The boolean reflects only whether status_code
             // was 200, and no data reaches the caller.
             string requestUrl = site + @"/api/produce/updatebatchno";
-            bool updateBacthNo = false;
+            bool success = false;
             try
             {
                 string json = JsonConvert.SerializeObject(updateBatchnoCmd);
@@ -1117,7 +1117,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        updateBacthNo = true;
+                        success = true;
                     }
                     else
                     {
@@ -1133,7 +1133,7 @@ namespace HandyProcess
             {
                 info = "修改批次编号失败," + ex.Message;
             }
-            return updateBacthNo;
+            return success;
         }
 
         /// <summary>
@@ -1149,7 +1149,7 @@ namespace HandyProcess
             // lineNo goes out under the deleteuser key. For example, qrCode "Q1", type 1 and
             // lineNo "L2" give deleteqrcode?qrcode=Q1&type=1&deleteuser=L2, sent as a GET.
             string requestUrl = string.Format(@"{0}/api/produce/deleteqrcode?qrcode={1}&type={2}&deleteuser={3}", site, Uri.EscapeDataString(qrCode), type, lineNo);
-            bool deleteQrCodeMark = false;
+            bool success = false;
             try
             {
                 //返回结果
@@ -1160,7 +1160,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        deleteQrCodeMark = true;
+                        success = true;
                     }
                     else
                     {
@@ -1180,7 +1180,7 @@ namespace HandyProcess
                 info = "解除关联失败," + ex.Message;
             }
 
-            return deleteQrCodeMark;
+            return success;
         }
 
         /// <summary>
@@ -1197,7 +1197,7 @@ namespace HandyProcess
             // type, data is read as an array, so even a single-level lookup comes back as an
             // array.
             string requestUrl = string.Format(@"{0}/api/produce/getqrcode?qrcode={1}&type={2}", site, Uri.EscapeDataString(qrCode), type);
-            QueryQrCodeVo[] result_array = null;
+            QueryQrCodeVo[] qrCodes = null;
             try
             {
                 //返回结果
@@ -1210,7 +1210,7 @@ namespace HandyProcess
                         info = result.message;
                         // A 200 reply whose data is an empty JSON array yields an empty array, not
                         // null, so a caller must check Length as well as null.
-                        result_array = JsonConvert.DeserializeObject<QueryQrCodeVo[]>(result.data.ToString());
+                        qrCodes = JsonConvert.DeserializeObject<QueryQrCodeVo[]>(result.data.ToString());
                     }
                     else
                     {
@@ -1227,7 +1227,7 @@ namespace HandyProcess
                 info = "查询条码信息失败," + ex.Message;
             }
 
-            return result_array;
+            return qrCodes;
         }
 
         /// <summary>
@@ -1291,7 +1291,7 @@ namespace HandyProcess
             // The boolean reflects only the status code, while data carries whatever the server
             // returned for the check.
             string requestUrl = site + @"/api/produce/verifyqrcode";
-            bool completionOrderipAddress = false;
+            bool success = false;
             data = null;
             try
             {
@@ -1308,7 +1308,7 @@ namespace HandyProcess
                     {
                         //返回成功后无此字段
                         info = result.message;
-                        completionOrderipAddress = true;
+                        success = true;
                     }
                     else
                     {
@@ -1324,7 +1324,7 @@ namespace HandyProcess
             {
                 info = "校验生产数据失败," + ex.Message;
             }
-            return completionOrderipAddress;
+            return success;
         }
     }
 }
