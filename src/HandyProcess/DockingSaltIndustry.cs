@@ -21,7 +21,7 @@ namespace HandyProcess
         /// <param name="appkey"></param>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static bool UpLoadBindingData(string site, string appkey, UploadData qrCodeCmds, out object data, out string info)
+        public static bool UpLoadBindingData(string site, string appkey, UploadData uploadData, out object data, out string info)
         {
             bool success = false;
             data = null;
@@ -30,7 +30,7 @@ namespace HandyProcess
                 string timestamp = RequestHelpers.GainTimeStampTotalMilliseconds().ToString();
                 string secret = DockingSaltIndustry.SHA256(appkey, timestamp);
                 string url = $"{site}/cts/mq/openapi/produce/upload?timestamp={timestamp}&source=1&secret={secret}";
-                string json = JsonConvert.SerializeObject(qrCodeCmds);
+                string json = JsonConvert.SerializeObject(uploadData);
                 ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(RequestMethods.HttpRequestPostMethod(url, 100000, "application/json", json));
                 if (resultResponse != null)
                 {
@@ -74,9 +74,9 @@ namespace HandyProcess
                 string timestamp = RequestHelpers.GainTimeStampTotalMilliseconds().ToString();
                 string sign = DockingSaltIndustry.SHA256(appkey, timestamp);
                 string url = $"{site}/api/cts/openapi/ipc/getMaterialList?timestamp={timestamp}&source=1&secret={sign}&page=1&limit=30";
-                string submit = RequestMethods.HttpRequestGetMethod(url, 100000, "application/json");
-                DebugHelper.WriteLine(submit);
-                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(submit);
+                string httpResponse = RequestMethods.HttpRequestGetMethod(url, 100000, "application/json");
+                DebugHelper.WriteLine(httpResponse);
+                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
                 if (resultResponse != null)
                 {
                     if (resultResponse.data != null) data = JsonConvert.DeserializeObject<MaterialData>(resultResponse.data.ToString());
@@ -120,9 +120,9 @@ namespace HandyProcess
                 string timestamp = RequestHelpers.GainTimeStampTotalMilliseconds().ToString();
                 string sign = DockingSaltIndustry.SHA256(appkey, timestamp);
                 string url = $"{site}/api/cts/openapi/ipc/getFactoryInfo?timestamp={timestamp}&source=1&secret={sign}&factoryId={factoryId}";
-                string submit = RequestMethods.HttpRequestGetMethod(url, 100000, "application/json");
-                DebugHelper.WriteLine(submit);
-                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(submit);
+                string httpResponse = RequestMethods.HttpRequestGetMethod(url, 100000, "application/json");
+                DebugHelper.WriteLine(httpResponse);
+                ResultResponse resultResponse = JsonConvert.DeserializeObject<ResultResponse>(httpResponse);
                 if (resultResponse != null)
                 {
                     if (resultResponse.data != null) data = JsonConvert.DeserializeObject<FactoryData>(resultResponse.data.ToString());
